@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class AllObjects : MonoBehaviour {
+
+    public GameObject[] decorPrefabs;
+    public GameObject[] zoneObjectPrefabs;
+}

@@ -1,0 +1,327 @@
+public enum ACHIEVEMENT
+{
+	Novice = 0,
+	Amateur = 1,
+	Medalist = 2,
+	Honorable = 3,
+	Expert = 4,
+	Legend = 5,
+	HelloLondon = 6,
+	HelloParis = 7,
+	HelloNewYork = 8,
+	HelloCairo = 9,
+	GoldLondon = 10,
+	GoldParis = 11,
+	GoldNewYork = 12,
+	GoldCairo = 13,
+	GoodbyLondon = 14,
+	GoodbyParis = 15,
+	GoodbyNewYork = 16,
+	GoodbyCairo = 17,
+	Advanced = 18,
+	TheBest = 19,
+	HighPressure = 20,
+	ChipsAreFlying = 21,
+	Bender = 22,
+	Spark = 23,
+	Twinkle = 24,
+	Flame = 25,
+	Smile = 26,
+	Joy = 27,
+	Delight = 28,
+	Persistent = 29,
+	TOTAL = 30
+}
+
+public enum BEAM_TYPE
+{
+	WOOD = 0,
+	STEEL = 1,
+	UNBREAKABLE = 2
+}
+
+public enum BOMB_TYPE
+{
+	NONE = -1,
+	NORMAL = 0,
+	DOUBLE = 1,
+	VACUUM = 2,
+	TOTAL = 3
+}
+
+public enum CONDITION
+{
+	NONE = 0,
+	GREEN_ZONE = 1,
+	RED_ZONE = 2,
+	HEIGHT = 3,
+	ALL_BOMBS = 4
+}
+
+public enum FILE_MODE
+{
+	DEFAULT = 0,
+	CAMERA = 1,
+	BOMBS = 2,
+	HEIGHT = 3,
+	BEAMS = 4,
+	ZONES = 5,
+	ZONES_COUNT = 6,
+	ZONE_OBJ = 7,
+	PILES = 8,
+	DECOR = 9,
+	POINTS = 10,
+	TOTAL = 11
+}
+
+public enum GAME_VERSION
+{
+	iOS = 0,
+	Android = 1,
+	Android_noShop = 2,
+	Amazon = 3,
+	WindowsPhone = 4,
+	MacOS = 5,
+	Windows = 6,
+	TOTAL = 7
+}
+
+public enum HEIGHT_PLANE_TYPE
+{
+	DEFAULT = 0,
+	GREEN = 1,
+	GOLD = 2
+}
+
+public enum IN_GAME_BUTTON_ACTION
+{
+	NONE = 0,
+	MAIN_MENU = 1,
+	PAUSE = 2,
+	RESUME = 3,
+	RESTART = 4,
+	EXPLODE = 5,
+	SUPER = 6,
+	BOMB_1 = 7,
+	BOMB_2 = 8,
+	BOMB_3 = 9,
+	REMOVE_ALL_BOMBS = 10,
+	NEXT_LEVEL = 11,
+	SKIP_LEVEL = 12,
+	HINT_SUPER = 13,
+	HINT_BOMB_1 = 14,
+	HINT_BOMB_2 = 15,
+	HINT_BOMB_3 = 16,
+	HINT_EXPLODE = 17,
+	SHOP = 18,
+	VIEW = 19,
+	VIEW_BACK = 20,
+	CONDITION_GREEN_ZONE = 21,
+	CONDITION_RED_ZONE = 22,
+	CONDITION_HEIGHT = 23,
+	CONDITION_ALL_BOMB = 24,
+	SHOW_TASK = 25,
+	_CUPS_YES = 26,
+	_CUPS_NO = 27,
+	FIRST_TASK = 28,
+	SECOND_TASK = 29
+}
+
+public enum LEVEL_SELECT_ACTION
+{
+	NONE = 0,
+	MAIN_MENU = 1,
+	SELECT_LOCATION = 2,
+	LOCATION_ALPENVILLE = 3,
+	LOCATION_FUNLAND = 4,
+	LOCATION_DREAMISLAND = 5,
+	LOCATION_MAGICFOREST = 6,
+	LOCATION_RATE = 7,
+	LOCATION_GIFT = 8,
+	LEVEL_01 = 9,
+	LEVEL_02 = 10,
+	LEVEL_03 = 11,
+	LEVEL_04 = 12,
+	LEVEL_05 = 13,
+	LEVEL_06 = 14,
+	LEVEL_07 = 15,
+	LEVEL_08 = 16,
+	LEVEL_09 = 17,
+	LEVEL_10 = 18,
+	LEVEL_11 = 19,
+	LEVEL_12 = 20,
+	LEVEL_13 = 21,
+	LEVEL_14 = 22,
+	LEVEL_15 = 23,
+	LEVEL_16 = 24,
+	LEVEL_17 = 25,
+	LEVEL_18 = 26,
+	LEVEL_19 = 27,
+	LEVEL_20 = 28,
+	LOCATION_UNLOCK = 29,
+	SOUND = 30,
+	MUSIC = 31,
+	SETUP = 32,
+	EXIT = 33,
+	SHOP = 34,
+	UPGRADE = 35,
+	CUPS = 36,
+	GAME_CENTER_L = 37,
+	GAME_CENTER_A = 38,
+	OPEN_FEINT = 39,
+	SOCIAL = 40,
+	PRE_EXIT = 41
+}
+
+public enum LOCALIZATION
+{
+	DEFAULT = -1,
+	RUSSIAN = 0,
+	UKRAINIAN = 1,
+	ENGLISH = 2,
+	GERMAN = 3,
+	FRENCH = 4,
+	ITALIAN = 5,
+	SPANISH = 6,
+	PORTUGUESE = 7,
+	TOTAL = 8
+}
+
+public enum MyEventType
+{
+	NO = 0,
+	OBJS_DESTROY = 1,
+	OBJS_HIDE = 2,
+	OBJS_UNHIDE = 3,
+	ANIM_PLAY = 4,
+	ANIM_STOP = 5,
+	PARTICLE_EMIT = 6
+}
+
+public enum SHOP_BUTTON_ACTION
+{
+	NONE = 0,
+	BOMBS = 1,
+	COINS = 2,
+	UPGRADE = 3,
+	LEFT = 4,
+	RIGHT = 5,
+	COIN_1 = 6,
+	COIN_2 = 7,
+	COIN_3 = 8,
+	COIN_4 = 9,
+	COIN_5 = 10,
+	COIN_6 = 11,
+	COIN_FREE = 12,
+	BOMB_1 = 13,
+	BOMB_2 = 14,
+	BOMB_3 = 15,
+	BOMB_4 = 16,
+	NEED_1 = 17,
+	NEED_2 = 18,
+	NEED_3 = 19,
+	NEED_4 = 20,
+	UPGRADE_YES = 21,
+	UPGRADE_NO = 22,
+	RESUME = 23,
+	UPGRADE_RESTORE = 24,
+	CLOSE_NEED = 25,
+	NEED_FREE = 26,
+	RESTORE = 27,
+	VIDEO = 28,
+	OFFERS = 29
+}
+
+public enum STAR_COUNT
+{
+	LOCKED = 0,
+	SKIP = 1,
+	ONE = 2,
+	TWO = 3,
+	THREE = 4,
+	SUPER = 5
+}
+
+public enum TASK_TYPE
+{
+	NONE = -1,
+	GREEN_ZONE = 0,
+	RED_ZONE = 1,
+	HEIGHT = 2,
+	ALL_BOMBS = 3
+}
+
+public enum TEXT_ID
+{
+	HINT = 0,
+	HINT_SUPER_BOMB = 1,
+	HINT_GREEN_BOMB = 2,
+	HINT_RED_BOMB = 3,
+	HINT_YELLOW_BOMB = 4,
+	HINT_EXPLODE = 5,
+	HINT_GREEN_ZONES = 6,
+	HINT_RED_ZONES = 7,
+	HINT_HEIGHT = 8,
+	TASK_HEIGHT = 9,
+	HINT_ALL_BOMB = 10,
+	END_LEVEL_SCORE = 11,
+	END_LEVEL_RECORD = 12,
+	PURCHASE_PROCESSING = 13,
+	PURCHASE_OK = 14,
+	PURCHASE_FAIL = 15,
+	PURCHASE_BOMB = 16,
+	PURCHASE_FREE = 17,
+	PURCHASE_UPGRADE = 18,
+	PURCHASE_UPGRADE_TEXT = 19,
+	PURCHASE_UPGRADE_YES = 20,
+	PURCHASE_UPGRADE_NO = 21,
+	PURCHASE_NEED_COINS = 22,
+	START = 23,
+	EXIT = 24,
+	UPGRADE = 25,
+	TUTORIAL_BOMB = 26,
+	TUTORIAL_EXPLODE = 27,
+	TUTORIAL_REMOVE = 28,
+	TUTORIAL_BOMB_FIREWORK = 29,
+	TUTORIAL_FIREWORK = 30,
+	TUTORIAL_RED_ZONE = 31,
+	TUTORIAL_RED_BOMB = 32,
+	TUTORIAL_SUPER = 33,
+	TUTORIAL_HEIGHT = 34,
+	TUTORIAL_UNBREAKABLE = 35,
+	TUTORIAL_YELLOW_BOMB = 36,
+	TUTORIAL_MEDAL_ZONE = 37,
+	TUTORIAL_MEDAL_BOMB = 38,
+	TUTORIAL_BOMB_POWER = 39,
+	TUTORIAL_DEEP_MINE = 40,
+	CUP = 41,
+	CUP_GOLD_ALPENVILLE = 42,
+	CUP_SILVER_ALPENVILLE = 43,
+	CUP_NO_ALPENVILLE = 44,
+	CUP_GOLD_FUNLAND = 45,
+	CUP_SILVER_FUNLAND = 46,
+	CUP_NO_FUNLAND = 47,
+	CUP_GOLD_DREAMISLAND = 48,
+	CUP_SILVER_DREAMISLAND = 49,
+	CUP_NO_DREAMISLAND = 50,
+	WIN = 51,
+	LOSE = 52,
+	CANT_WAIT_BIG = 53,
+	CANT_WAIT_SMALL = 54,
+	TOTAL = 55
+}
+
+public enum TOUCH_STATE
+{
+	DEFAULT = 0,
+	WAIT_FOR_FIRST_FINGER = 1,
+	WAIT_FOR_SECOND_FINGER = 2,
+	WAIT_FOR_ROTATE_CAMERA = 3
+}
+
+public enum ZONE_TYPE
+{
+	NONE = -1,
+	RED = 0,
+	GREEN = 1
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SuperBomb : MonoBehaviour {
+	
+	public System.Action _Clear;
+	
+}

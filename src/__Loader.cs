@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class __Loader : MonoBehaviour 
+{
+	public void Awake()
+	{
+		Application.targetFrameRate = 60;
+
+		PlayerProgressDM3D.AddPlayerProgressDM3D();
+	}
+
+	public void Start () 
+	{
+		Application.LoadLevelAsync( "01_main_env" );
+	}
+}
