@@ -34,6 +34,9 @@ public class CONST
 
     public static float BOMB_BACK_TIME = 0.3f;
 
+    public static float AD_PERIOD = 3f;
+    public static float LOCATION_SELECT_BUTTON_WIDTH = 680f;
+
     public static float minBeamLength = 0.1f;
     public static float[] beamDensity = new float[] { 600f, 7800f, 5000f };
     public static float breakSpeed = 2f;

@@ -59,7 +59,7 @@ public class BombClass : MonoBehaviour
 	}
 	
 	public static int GetCount (BOMB_TYPE type) {
-		if ((int)type <= (int)BOMB_TYPE.NONE || (int)type >= (int)BOMB_TYPE.TYPES_COUNT) return 0;
+		if ((int)type <= (int)BOMB_TYPE.NONE || (int)type >= (int)BOMB_TYPE.TOTAL) return 0;
 		return _bombCount[(int)type];
 	}
 	public static bool IsPresent (BOMB_TYPE type) {
@@ -308,7 +308,7 @@ public class BombClass : MonoBehaviour
 		BOMB_TYPE t = _previousType;
 		if (GetCount(t) <= 0) {
 			t = BOMB_TYPE.NONE;
-			for (byte i = 0; i < (int)BOMB_TYPE.TYPES_COUNT; i++) {
+			for (byte i = 0; i < (int)BOMB_TYPE.TOTAL; i++) {
 				if (GetCount((BOMB_TYPE)i) > 0) {
 					t = (BOMB_TYPE)i;
 					break;
@@ -440,7 +440,7 @@ public class BombClass : MonoBehaviour
 		foreach (RaycastHit hit in Physics.RaycastAll(ray)) {
 			BeamClass beam = hit.collider.GetComponent<BeamClass>();
 
-			if (beam != null && (int)beam.type < (int)BEAM_TYPE.CONCRETE) {
+			if (beam != null && (int)beam.type < (int)BEAM_TYPE.UNBREAKABLE) {
 				if ((beam.bomb == null || beam == _beam) && hit.distance < minDistance) {
 					minDistance = hit.distance;
 					pickedBeam = beam;

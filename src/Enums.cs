@@ -37,7 +37,9 @@ public enum BEAM_TYPE
 {
 	WOOD = 0,
 	STEEL = 1,
-	UNBREAKABLE = 2
+	UNBREAKABLE = 2,
+	BLUE = 0,
+	GREEN = 1
 }
 
 public enum BOMB_TYPE
@@ -46,7 +48,10 @@ public enum BOMB_TYPE
 	NORMAL = 0,
 	DOUBLE = 1,
 	VACUUM = 2,
-	TOTAL = 3
+	TOTAL = 3,
+	BLUE = 0,
+	RED = 1,
+	YELLOW = 2
 }
 
 public enum CONDITION
@@ -239,7 +244,8 @@ public enum STAR_COUNT
 	ONE = 2,
 	TWO = 3,
 	THREE = 4,
-	SUPER = 5
+	SUPER = 5,
+	COMPLETE = 6
 }
 
 public enum TASK_TYPE
@@ -323,5 +329,17 @@ public enum ZONE_TYPE
 {
 	NONE = -1,
 	RED = 0,
-	GREEN = 1
+	GREEN = 1,
+	BLUE = 2
+}
+
+public enum DM3D_ITEM
+{
+	SUPERBOMB_1 = 0,
+	SUPERBOMB_2 = 1,
+	SUPERBOMB_3 = 2,
+	SUPERBOMB_4 = 3,
+	ALL_BOMBS = 4,
+	ALL_LEVELS = 5,
+	LEVEL_SKIP = 6
 }

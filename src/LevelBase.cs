@@ -283,6 +283,99 @@ public class BeamParameter
         rotation = new Vector3(float.Parse(items[6]), float.Parse(items[7]), float.Parse(items[8]));
         isStrut = int.Parse(items[9]) == 0 ? false : true;
     }
+
+    public override string ToString()
+    {
+        return length + " " + width + " " + (int)type + " " + position.x + " " + position.y + " " + position.z + " " + rotation.x + " " + rotation.y + " " + rotation.z + " " + (isStrut ? 1 : 0);
+    }
+}
+
+public class ZoneParameter
+{
+    public Vector3 position;
+    public Vector3 dimentions;
+    public float angle;
+    public int type;
+
+    public ZoneParameter(string data)
+    {
+        string[] items = data.Split(' ');
+        position = new Vector3(float.Parse(items[0]), float.Parse(items[1]), float.Parse(items[2]));
+        dimentions = new Vector3(float.Parse(items[3]), float.Parse(items[4]), float.Parse(items[5]));
+        angle = float.Parse(items[6]);
+        type = int.Parse(items[7]);
+    }
+
+    public override string ToString()
+    {
+        return position.x + " " + position.y + " " + position.z + " " + dimentions.x + " " + dimentions.y + " " + dimentions.z + " " + angle + " " + type;
+    }
+}
+
+public class ZoneObjectParameter
+{
+    public int id;
+    public Vector3 position;
+    public Vector3 dimentions;
+    public float angle;
+    public int zone_id;
+
+    public ZoneObjectParameter(string data)
+    {
+        string[] items = data.Split(' ');
+        id = int.Parse(items[0]);
+        position = new Vector3(float.Parse(items[1]), float.Parse(items[2]), float.Parse(items[3]));
+        dimentions = new Vector3(float.Parse(items[4]), float.Parse(items[5]), float.Parse(items[6]));
+        angle = float.Parse(items[7]);
+        zone_id = int.Parse(items[8]);
+    }
+
+    public override string ToString()
+    {
+        return id + " " + position.x + " " + position.y + " " + position.z + " " + dimentions.x + " " + dimentions.y + " " + dimentions.z + " " + angle + " " + zone_id;
+    }
+}
+
+public class PileParameter
+{
+    public float width;
+    public Vector3 position;
+    public Vector3 rotation;
+
+    public PileParameter(string data)
+    {
+        string[] items = data.Split(' ');
+        width = float.Parse(items[0]);
+        position = new Vector3(float.Parse(items[1]), float.Parse(items[2]), float.Parse(items[3]));
+        rotation = new Vector3(float.Parse(items[4]), float.Parse(items[5]), float.Parse(items[6]));
+    }
+
+    public override string ToString()
+    {
+        return width + " " + position.x + " " + position.y + " " + position.z + " " + rotation.x + " " + rotation.y + " " + rotation.z;
+    }
+}
+
+public class DecorParameter
+{
+    public int id;
+    public Vector3 position;
+    public Vector3 dimentions;
+    public Vector3 angle;
+
+    public DecorParameter(string data)
+    {
+        string[] items = data.Split(' ');
+        id = int.Parse(items[0]);
+        position = new Vector3(float.Parse(items[1]), float.Parse(items[2]), float.Parse(items[3]));
+        dimentions = new Vector3(float.Parse(items[4]), float.Parse(items[5]), float.Parse(items[6]));
+        angle = new Vector3(float.Parse(items[7]), float.Parse(items[8]), float.Parse(items[9]));
+    }
+
+    public override string ToString()
+    {
+        return id + " " + position.x + " " + position.y + " " + position.z + " " + dimentions.x + " " + dimentions.y + " " + dimentions.z + " " + angle.x + " " + angle.y + " " + angle.z;
+    }
 }
 
 public class BombCountParameter 
@@ -306,6 +399,11 @@ public class BombCountParameter
         redCount = int.Parse(items[1]);
         yellowCount = int.Parse(items[2]);
         destroyAll = (items.Length > 3 && int.Parse(items[3]) != 0);
+    }
+
+    public override string ToString()
+    {
+        return greenCount + " " + redCount + " " + yellowCount + " " + (destroyAll ? 1 : 0);
     }
 }
 
@@ -361,5 +459,10 @@ public class CameraStartPosition
         y = float.Parse(items[1]);
         distance = float.Parse(items[2]);
         height = float.Parse(items[3]);
+    }
+
+    public override string ToString()
+    {
+        return x + " " + y + " " + distance + " " + height;
     }
 }

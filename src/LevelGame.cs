@@ -10,7 +10,6 @@ public class LevelGame : LevelBase {
     public static Action onStartLevel;
 
     Action<LevelResult> explodeCallback;
-    public InGameMenu menu;
     public AllLevels allLevels;
     public Sound soundPrefab;
    
@@ -316,7 +315,7 @@ public class LevelGame : LevelBase {
                 else if (points >= (basicScoreMin + basicScoreMax) / 2 && starPoints[0]<=0 || points >= starPoints[0] && starPoints[0]>0)
                     stars = STAR_COUNT.TWO;
 
-                PlayerProgressDM3D.EndLevel(new LevelStatistic(stars, points, 2, BombClass.GetCutBendCount(), destroyedBomb, new int[]{aStruct.greenActivatedCount, aStruct.redActivatedCount, DeepMineClass.activatedCount}));
+                PlayerProgressDM3D.EndLevel(new LevelStatistic(stars, points, 2, BombClass.GetCutBendCount(), destroyedBomb, new int[]{aStruct.redActivatedCount, aStruct.greenActivatedCount, DeepMineClass.activatedCount}));
             }
 
 

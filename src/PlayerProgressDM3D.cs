@@ -217,7 +217,7 @@ public class PlayerProgressDM3D : MonoBehaviour
                     Debug.Log("Tapjoy points " + points);
                     for (; points > 0; points--)
                     {
-                        DM3D_Purchase.ItemWasPurchase(DM3D_ITEM.SKIP);
+                        DM3D_Purchase.ItemWasPurchase(DM3D_ITEM.LEVEL_SKIP);
                     }
                 }, false
             );

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using BriteVel;
+using Object = UnityEngine.Object;
 
 public class ShopMenu : BaseShopMenu
 {
@@ -65,7 +65,7 @@ public class ShopMenu : BaseShopMenu
 		waitingMenu.OpenWithBack(this);
 		_item = DM3D_ITEM.ALL_LEVELS;
 		AM_BUY_ERROR error = DM3D_Purchase.Restore(RestoreCallback);
-		if(error != AM_BUY_ERROR.NONE)
+		if(error != AM_BUY_ERROR.NO_ERROR)
 		{
 			RestoreCallback(false);
 		}

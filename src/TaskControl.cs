@@ -1,7 +1,5 @@
 using UnityEngine;
 
-public enum TASK_TYPE {GREEN_ZONE, RED_ZONE, HEIGHT, NONE};
-
 public class TaskControl : ControlAnimation
 {
 	public int conditionsCount;
