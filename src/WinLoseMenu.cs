@@ -115,7 +115,7 @@ public class WinLoseMenu : BaseShopMenu
 		{
 			if(PlayerProgressDM3D.version == GAME_VERSION.Android)
 			{
-				ChartboostAndroid.showInterstitial(CBLocation.LevelComplete);
+				AdManager.Show(AdManager.LOCATION.LEVEL);
 			}
 		}
 

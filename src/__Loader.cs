@@ -7,6 +7,7 @@ public class __Loader : MonoBehaviour
 		Application.targetFrameRate = 60;
 
 		PlayerProgressDM3D.AddPlayerProgressDM3D();
+		AdManager.Init();
 	}
 
 	public void Start () 

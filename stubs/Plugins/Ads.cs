@@ -1,6 +1,8 @@
 // Stand-ins for the ad SDKs: Chartboost (interstitials), Vungle (rewarded video) and Tapjoy (offers).
 // No ad is ever available here: Chartboost fails to cache, Vungle has no video, Tapjoy is not signed in.
+// Only a test's own call to ChartboostAndroid.SetAdsAvailable lets Chartboost cache and show.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public static class CBLocation
@@ -15,11 +17,22 @@ public static class ChartboostAndroidManager
 	public static event Action<string, string> didFailToCacheInterstitialEvent;
 	public static event Action<string, string> didFinishInterstitialEvent;
 
-	internal static void FailToCache(string location)
+	internal static void Raise(Action<string, string> handler, string location, string reason)
 	{
-		if (didFailToCacheInterstitialEvent != null)
+		if (handler != null)
 		{
-			didFailToCacheInterstitialEvent(location, "no ad");
+			handler(location, reason);
+		}
+	}
+
+	internal static void FailToCache(string location) { Raise(didFailToCacheInterstitialEvent, location, "no ad"); }
+	internal static void Finish(string location) { Raise(didFinishInterstitialEvent, location, "closed"); }
+
+	internal static void Cache(string location)
+	{
+		if (didCacheInterstitialEvent != null)
+		{
+			didCacheInterstitialEvent(location);
 		}
 	}
 }
@@ -35,19 +48,42 @@ public static class ChartboostAndroid
 	{
 	}
 
+	static bool _available;
+	static readonly HashSet<string> _cached = new HashSet<string>();
+
+	public static void SetAdsAvailable(bool available)
+	{
+		_available = available;
+		_cached.Clear();
+	}
+
 	public static void cacheInterstitial(string location)
 	{
-		ChartboostAndroidManager.FailToCache(location);
+		if (!_available)
+		{
+			ChartboostAndroidManager.FailToCache(location);
+		}
+		else if (_cached.Add(location))
+		{
+			ChartboostAndroidManager.Cache(location);
+		}
 	}
 
 	public static bool hasCachedInterstitial(string location)
 	{
-		return false;
+		return _cached.Contains(location);
 	}
 
+	// A cached interstitial is shown and closed at once.
 	public static void showInterstitial(string location)
 	{
-		Debug.Log("Chartboost: no interstitial for " + location);
+		if (!_cached.Remove(location))
+		{
+			Debug.Log("Chartboost: no interstitial for " + location);
+			return;
+		}
+		Debug.Log("Chartboost: interstitial shown for " + location);
+		ChartboostAndroidManager.Finish(location);
 	}
 }
 
