@@ -14,6 +14,18 @@ public static class Display
 			screen.Append("== ").Append(menu.name).Append(" ==\n");
 			Describe(menu.transform, screen);
 		}
+		foreach (Canvas canvas in Object.FindObjectsOfType<Canvas>())
+		{
+			foreach (Transform panel in canvas.transform)
+			{
+				if (panel.gameObject.activeSelf && panel.GetComponent<MenuController>() == null)
+				{
+					Animator animator = panel.GetComponent<Animator>();
+					screen.Append("== ").Append(panel.name).Append(animator != null && animator.GetBool("isHidden") ? " == (hidden)\n" : " ==\n");
+					Describe(panel, screen);
+				}
+			}
+		}
 		List<string> sounds = new List<string>();
 		foreach (SoundMusic sound in Object.FindObjectsOfType<SoundMusic>())
 		{
@@ -23,7 +35,53 @@ public static class Display
 		{
 			screen.Append("sounds: ").Append(string.Join(", ", sounds)).Append('\n');
 		}
+		LevelGame level = Object.FindObjectOfType<LevelGame>();
+		if (level != null)
+		{
+			Level(level, screen);
+		}
 		return screen.ToString();
+	}
+
+	static readonly string[] BEAMS = { "wood", "steel", "unbreakable" };
+
+	// The level: each beam with its number, type, position and bomb, the zones, the height.
+	static void Level(LevelGame level, StringBuilder screen)
+	{
+		screen.Append("-- ").Append(Scenes.LOCATIONS[PlayerProgressDM3D.GetCurrentLocation()]).Append(", level ").Append(PlayerProgressDM3D.GetCurrentLevel() + 1).Append(" --\n");
+		for (int i = 0; i < BeamClass.allBeams.Count; i++)
+		{
+			BeamClass beam = BeamClass.allBeams[i];
+			if (beam == null || !beam.gameObject.activeInHierarchy)
+			{
+				continue;
+			}
+			screen.Append("beam ").Append(i).Append(": ").Append(BEAMS[(int)beam.type]).Append(beam.startStrut != null ? " strut" : string.Empty);
+			screen.Append(" at ").Append(Position(beam.transform.position));
+			if (beam.bomb != null)
+			{
+				screen.Append(", bomb ").Append(Scenes.BOMBS[(int)beam.bomb.type]);
+			}
+			screen.Append('\n');
+		}
+		foreach (ZoneClass zone in Object.FindObjectsOfType<ZoneClass>())
+		{
+			string type = zone.type == ZONE_TYPE.NONE ? "hit" : zone.type == ZONE_TYPE.GREEN ? "green" : "red";
+			screen.Append("zone: ").Append(type).Append(" at ").Append(Position(zone.transform.position)).Append('\n');
+		}
+		Camera camera = Camera.main;
+		screen.Append("camera: at ").Append(Position(camera.transform.position)).Append(", turned ").Append(Position(camera.transform.eulerAngles)).Append('\n');
+		screen.Append("height: ").Append(HeightPlaneClass.GetValue().ToString("0.00"));
+		if (level.heightParameter > 0f)
+		{
+			screen.Append(" (task: under ").Append(level.heightParameter.ToString("0.00")).Append(')');
+		}
+		screen.Append('\n');
+	}
+
+	static string Position(Vector3 position)
+	{
+		return "(" + position.x.ToString("0.00") + ", " + position.y.ToString("0.00") + ", " + position.z.ToString("0.00") + ")";
 	}
 
 	// A line for each button or toggle with all it shows, and one for each other text or picture.

@@ -1,14 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 // What the editor gives a scene: objects, UI elements, blank art, and buttons wired to their handlers.
 // Each button and toggle is listed under the handler it calls, so that `click` presses it.
 public static class Kit
 {
-	public static readonly Dictionary<string, List<Selectable>> handlers = new Dictionary<string, List<Selectable>>();
+	public static readonly Dictionary<string, List<Behaviour>> handlers = new Dictionary<string, List<Behaviour>>();
 
 	public static GameObject Object(string name, Transform parent)
 	{
@@ -51,15 +53,26 @@ public static class Kit
 		return image;
 	}
 
-	public static void Wire(Selectable selectable, string handler)
+	public static void Wire(Behaviour clickable, string handler)
 	{
-		List<Selectable> list;
+		List<Behaviour> list;
 		if (!handlers.TryGetValue(handler, out list))
 		{
-			handlers[handler] = list = new List<Selectable>();
+			handlers[handler] = list = new List<Behaviour>();
 		}
 		list.RemoveAll(s => s == null);
-		list.Add(selectable);
+		list.Add(clickable);
+	}
+
+	// A serialized field that the scene sets, as the editor would, private or not.
+	public static object Field(object target, string name)
+	{
+		return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
+	}
+
+	public static void Set(object target, string name, object value)
+	{
+		target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
 	}
 
 	public static T Button<T>(string name, Transform parent, string label, string handler, UnityAction onClick) where T : Button

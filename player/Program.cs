@@ -53,6 +53,17 @@ public static class Program
 				}
 				Engine.Step();
 				break;
+			case "bomb":
+			case "tap":
+			case "drag":
+			case "zoom":
+				string refused = Touch(words);
+				if (refused != null)
+				{
+					return refused;
+				}
+				Engine.Step();
+				break;
 			case "key":
 				if (words.Length < 2 || words[1] != "escape")
 				{
@@ -67,24 +78,92 @@ public static class Program
 		return Display.Show();
 	}
 
+	// The finger on the 3D view: the event system hands every touch there to the bomb control (the camera
+	// control while the building falls).
+	static string Touch(string[] words)
+	{
+		BombControl control = UnityEngine.Object.FindObjectOfType<BombControl>();
+		PointerEventData pointer = new PointerEventData(null);
+		pointer.position = new Vector2(Screen.width * 0.5f, Screen.height * 0.9f);
+		if (words[0] == "drag" || words[0] == "zoom")
+		{
+			MonoBehaviour view = control != null ? (MonoBehaviour)control : UnityEngine.Object.FindObjectOfType<CameraControl>();
+			if (view == null)
+			{
+				return "no 3D view on the screen";
+			}
+			if (words[0] == "zoom")
+			{
+				pointer.scrollDelta = new Vector2(0f, float.Parse(words[1]));
+				((IScrollHandler)view).OnScroll(pointer);
+				return null;
+			}
+			Drag(view, pointer, pointer.position + new Vector2(float.Parse(words[1]), float.Parse(words[2])));
+			return null;
+		}
+		if (control == null)
+		{
+			return "no bombs on the screen";
+		}
+		int number = int.Parse(words[words.Length - 1]);
+		if (number < 0 || number >= BeamClass.allBeams.Count || BeamClass.allBeams[number] == null)
+		{
+			return "no beam " + number;
+		}
+		Vector2 target = Camera.main.WorldToScreenPoint(BeamClass.allBeams[number].transform.position);
+		if (words[0] == "tap")
+		{
+			pointer.position = target;
+			control.OnInitializePotentialDrag(pointer);
+			control.OnEndDrag(pointer);
+			return null;
+		}
+		BombButton button = control.bombButtons[int.Parse(words[1])];
+		if (!button.gameObject.activeInHierarchy)
+		{
+			return "no " + Scenes.BOMBS[int.Parse(words[1])] + " bombs in this level";
+		}
+		pointer.position = button.transform.position;
+		button.OnPointerDown(pointer);
+		pointer.pointerPress = button.gameObject;
+		Drag(control, pointer, target);
+		button.OnPointerUp(pointer);
+		return null;
+	}
+
+	// A drag in ten moves from where the pointer is to the target.
+	static void Drag(MonoBehaviour view, PointerEventData pointer, Vector2 target)
+	{
+		((IInitializePotentialDragHandler)view).OnInitializePotentialDrag(pointer);
+		((IBeginDragHandler)view).OnBeginDrag(pointer);
+		Vector2 step = (target - pointer.position) / 10f;
+		for (int i = 0; i < 10; i++)
+		{
+			pointer.delta = step;
+			pointer.position += step;
+			((IDragHandler)view).OnDrag(pointer);
+		}
+		((IEndDragHandler)view).OnEndDrag(pointer);
+	}
+
 	// Presses the button or toggle wired to the handler, as the player's finger would.
 	static string Click(string handler)
 	{
-		List<Selectable> list;
+		List<Behaviour> list;
 		if (!Kit.handlers.TryGetValue(handler, out list))
 		{
 			return "no button calls " + handler;
 		}
-		Selectable selectable = list.FirstOrDefault(s => s != null && s.gameObject.activeInHierarchy);
-		if (selectable == null)
+		Behaviour clickable = list.FirstOrDefault(s => s != null && s.gameObject.activeInHierarchy);
+		if (clickable == null)
 		{
 			return "no button on the screen calls " + handler;
 		}
-		if (!selectable.interactable)
+		if (clickable is Selectable && !((Selectable)clickable).interactable)
 		{
 			return "the button that calls " + handler + " is disabled";
 		}
-		((IPointerClickHandler)selectable).OnPointerClick(new PointerEventData(null));
+		((IPointerClickHandler)clickable).OnPointerClick(new PointerEventData(null));
 		return null;
 	}
 }

@@ -10,6 +10,7 @@ public static partial class Scenes
 	{
 		Engine.RegisterScene("00_loader", Loader);
 		Engine.RegisterScene("01_main_env", MainEnv);
+		Engine.RegisterScene("02_game", Game);
 	}
 
 	static void Loader()

@@ -666,11 +666,12 @@ namespace UnityEngine
 			}
 		}
 
+		// To the behaviours running when the pass begins; one enabled during it starts with the next frame.
 		static void Send(string name)
 		{
-			foreach (MonoBehaviour behaviour in s_Behaviours.ToArray())
+			foreach (MonoBehaviour behaviour in s_Behaviours.FindAll(b => b.m_Started && b.isActiveAndEnabled))
 			{
-				if (behaviour.m_Started && behaviour.isActiveAndEnabled)
+				if (behaviour.isActiveAndEnabled)
 				{
 					Call(behaviour, name);
 				}
