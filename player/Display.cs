@@ -56,7 +56,7 @@ public static class Display
 			{
 				continue;
 			}
-			screen.Append("beam ").Append(i).Append(": ").Append(BEAMS[(int)beam.type]).Append(beam.startStrut != null ? " strut" : string.Empty);
+			screen.Append("beam ").Append(i).Append(": ").Append(BEAMS[(int)beam.type]).Append(beam.startStrut != null || beam.endStrut != null ? " strut" : string.Empty);
 			screen.Append(" at ").Append(Position(beam.transform.position));
 			if (beam.bomb != null)
 			{
@@ -68,6 +68,10 @@ public static class Display
 		{
 			string type = zone.type == ZONE_TYPE.NONE ? "hit" : zone.type == ZONE_TYPE.GREEN ? "green" : "red";
 			screen.Append("zone: ").Append(type).Append(" at ").Append(Position(zone.transform.position)).Append('\n');
+		}
+		foreach (DeepMineClass mine in Object.FindObjectsOfType<DeepMineClass>())
+		{
+			screen.Append("deep mine at ").Append(Position(mine.transform.position)).Append('\n');
 		}
 		Camera camera = Camera.main;
 		screen.Append("camera: at ").Append(Position(camera.transform.position)).Append(", turned ").Append(Position(camera.transform.eulerAngles)).Append('\n');

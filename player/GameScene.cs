@@ -51,7 +51,7 @@ public static partial class Scenes
 		game.pauseMenu = pause;
 		game.explosionMenu = explosion;
 		game.shopMenu = shop;
-		game.superBombCount = Kit.Label("Text", Kit.UI("SuperBombCount", game.transform).transform, string.Empty);
+		game.superBombCount = Kit.Label("SuperBombCount", Kit.UI("SuperBomb", game.transform).transform, string.Empty);
 		Kit.Button("Pause", game.transform, "Pause", "GameMenu.Pause", game.Pause);
 		Kit.Button("SuperBomb", game.transform, "Super bomb", "GameMenu.UseSupedBomb", game.UseSupedBomb);
 		bombs.explodeButton = Kit.Button("Explode", game.transform, "Explode", "GameMenu.Explode", game.Explode);

@@ -325,6 +325,7 @@ public class LevelGame : LevelBase {
         else
         {
             Flurry.LogEvent("End_Level", new Dictionary<string, string> { { "Result", "Lose" }, { "Stars_uniq", "NO" }, { "Stars_all", ((PlayerProgressDM3D.GetCurrentLocation() * CONST.LEVEL_COUNT + PlayerProgressDM3D.GetCurrentLevel()).ToString()+"_NO") } }, null);
+            PlayerProgressDM3D.LoseLevel(aStruct.redActivatedCount);
         }
 
         if (explodeCallback != null)
