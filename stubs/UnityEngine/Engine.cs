@@ -624,8 +624,9 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
-				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-				throw;
+				// As in Unity: the exception is logged and the frame goes on.
+				Debug.LogError(e.InnerException);
+				return null;
 			}
 			IEnumerator routine = result as IEnumerator;
 			if (routine != null && name == "Start")
