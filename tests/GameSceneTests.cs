@@ -49,7 +49,7 @@ public class GameSceneTests
 		Assert.Single(Object.FindObjectsOfType<EventClass>());
 		Assert.Single(Object.FindObjectsOfType<StuffClass>());
 		Assert.Single(Object.FindObjectsOfType<StuffPivotClass>());
-		Assert.NotNull(GameObject.Find("Pile(Clone)"));
+		Assert.Contains(Object.FindObjectsOfType<MeshRenderer>(), renderer => renderer.name == "Pile(Clone)");
 	}
 
 	[Fact]

@@ -19,7 +19,7 @@ public class SceneComponentTests
 	{
 		GameSceneTests.Open(3, 0);
 		EventClass events = Object.FindObjectOfType<EventClass>();
-		GameObject sign = events.transform.Find("Sign").gameObject;
+		GameObject sign = events.GetComponentsInChildren<Transform>()[1].gameObject;
 		Win();
 		Do("wait 1.5");
 
@@ -155,12 +155,12 @@ public class SceneComponentTests
 		Fresh.Start();
 		HeightPlaneShow show = new GameObject("HeightLine", typeof(MeshRenderer)).AddComponent<HeightPlaneShow>();
 		show.renderer.sharedMaterial = new Material(Shader.Find("Particles/Additive"));
-		show.color = Color.green;
+		show.color = Color.red;
 		show.Show(0.8f);
 		Engine.Run(1f);
 
 		Assert.Equal(0.8f, show.transform.position.y);
-		Assert.True(show.renderer.material.GetColor("_TintColor").g > 0.5f);
+		Assert.True(show.renderer.material.GetColor("_TintColor").r > 0.5f);
 		Engine.Run(1.1f);
 		Assert.False(show.gameObject.activeSelf);
 	}

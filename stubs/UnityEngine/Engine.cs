@@ -23,7 +23,6 @@ namespace UnityEngine
 		static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
 		static List<GameObject> s_Built;
 		static int s_Building;
-		static bool s_EndOfFrame;
 
 		internal static bool quitRequested;
 		public static bool isQuitRequested { get { return quitRequested; } }
@@ -97,9 +96,7 @@ namespace UnityEngine
 			ResumeCoroutines(false);
 			Send("LateUpdate");
 			Send("OnGUI");
-			s_EndOfFrame = true;
 			ResumeCoroutines(true);
-			s_EndOfFrame = false;
 			DestroyQueued();
 			LoadQueued();
 			Input.s_KeysDown.Clear();
@@ -700,11 +697,6 @@ namespace UnityEngine
 			return coroutine;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner)
-		{
-			s_Coroutines.RemoveAll(c => c.m_Owner == owner);
-		}
-
 		static void Advance(Coroutine coroutine)
 		{
 			if (!coroutine.m_Routine.MoveNext())
@@ -762,7 +754,5 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		internal static bool endOfFrame { get { return s_EndOfFrame; } }
 	}
 }

@@ -18,8 +18,6 @@ namespace UnityEngine
 			set { m_Name = value; }
 		}
 
-		public int GetInstanceID() { return m_InstanceID; }
-
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
 		static bool IsNull(Object o) { return (object)o == null || o.m_Destroyed; }
@@ -143,8 +141,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool CompareTag(string tag) { return this.tag == tag; }
-
 		public Component AddComponent(Type type)
 		{
 			foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
@@ -224,17 +220,12 @@ namespace UnityEngine
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			return Engine.SceneObjects().FindAll(go => go.tag == tag && go.activeInHierarchy).ToArray();
 		}
 
-		public static GameObject Find(string name)
-		{
-			return Engine.SceneObjects().Find(go => go.name == name && go.activeInHierarchy);
-		}
 	}
 
 	public class Component : Object
@@ -268,7 +259,6 @@ namespace UnityEngine
 		public AudioSource audio { get { return m_GameObject.audio; } }
 		public Animation animation { get { return m_GameObject.animation; } }
 		public ParticleEmitter particleEmitter { get { return m_GameObject.particleEmitter; } }
-		public Camera camera { get { return m_GameObject.camera; } }
 	}
 
 	public class Behaviour : Component
@@ -298,10 +288,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-
-		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction
@@ -337,7 +323,6 @@ namespace UnityEngine
 		internal bool m_Done;
 
 		public bool isDone { get { return m_Done; } }
-		public float progress { get { return m_Done ? 1f : 0f; } }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -430,11 +415,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount { get { return m_Children.Count; } }
-		public Transform GetChild(int index) { return m_Children[index]; }
-
-		public Transform Find(string name) { return m_Children.Find(c => c.name == name); }
-
 		public IEnumerator GetEnumerator() { return new List<Transform>(m_Children).GetEnumerator(); }
 
 		public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
@@ -478,7 +458,6 @@ namespace UnityEngine
 
 		public Vector3 TransformPoint(Vector3 position) { return localToWorldMatrix.MultiplyPoint3x4(position); }
 		public Vector3 InverseTransformPoint(Vector3 position) { return worldToLocalMatrix.MultiplyPoint3x4(position); }
-		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
 
 		public void LookAt(Vector3 worldPosition)
 		{

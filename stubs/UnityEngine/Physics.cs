@@ -6,12 +6,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ForceMode
-	{
-		Force = 0,
-		Impulse = 1
-	}
-
 	public enum RigidbodyInterpolation
 	{
 		None = 0,
@@ -58,17 +52,10 @@ namespace UnityEngine
 
 		public bool IsSleeping() { return m_Sleeping; }
 
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-			WakeUp();
-			m_Force += mode == ForceMode.Impulse ? force / Time.fixedDeltaTime : force;
-		}
-
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-
 		public void AddForceAtPosition(Vector3 force, Vector3 position)
 		{
-			AddForce(force);
+			WakeUp();
+			m_Force += force;
 			m_Torque += Vector3.Cross(position - transform.position, force);
 		}
 

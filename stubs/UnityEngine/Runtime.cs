@@ -27,19 +27,12 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get; private set; } = 1280;
-		public static int height { get; private set; } = 720;
-
-		public static void SetResolution(int width, int height, bool fullscreen)
-		{
-			Screen.width = width;
-			Screen.height = height;
-		}
+		public static int width { get { return 1280; } }
+		public static int height { get { return 720; } }
 	}
 
 	public enum KeyCode
 	{
-		None = 0,
 		Escape = 27
 	}
 
@@ -170,15 +163,11 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { s_Values[key] = "i:" + value; }
-		public static void SetFloat(string key, float value) { s_Values[key] = "f:" + value.ToString("R", System.Globalization.CultureInfo.InvariantCulture); }
 		public static void SetString(string key, string value) { s_Values[key] = "s:" + value; }
 		public static int GetInt(string key, int defaultValue) { string v = Get(key, 'i'); return v != null ? int.Parse(v) : defaultValue; }
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static float GetFloat(string key, float defaultValue) { string v = Get(key, 'f'); return v != null ? float.Parse(v, System.Globalization.CultureInfo.InvariantCulture) : defaultValue; }
 		public static string GetString(string key, string defaultValue) { string v = Get(key, 's'); return v != null ? v : defaultValue; }
 		public static string GetString(string key) { return GetString(key, string.Empty); }
 		public static bool HasKey(string key) { return s_Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { s_Values.Remove(key); }
 		public static void DeleteAll() { s_Values.Clear(); }
 	}
 
@@ -218,7 +207,6 @@ namespace UnityEngine
 	{
 		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
 
 		public static Camera main
 		{
@@ -456,7 +444,6 @@ namespace UnityEngine
 
 	public class Animation : Behaviour, IEnumerable
 	{
-		public AnimationClip clip;
 		List<AnimationState> m_States = new List<AnimationState>();
 		[NonSerialized] bool m_Playing;
 

@@ -39,7 +39,6 @@ namespace UnityEngine
 	{
 		public bool interactable = true;
 		public bool blocksRaycasts = true;
-		public float alpha = 1f;
 	}
 
 	public class RectTransform : Transform
@@ -104,10 +103,6 @@ namespace UnityEngine.Events
 	{
 		protected List<Delegate> m_Calls = new List<Delegate>();
 
-		public int GetListenerCount() { return m_Calls.Count; }
-
-		public void RemoveAllListeners() { m_Calls.Clear(); }
-
 		protected void Call(params object[] args)
 		{
 			foreach (Delegate call in m_Calls.ToArray())
@@ -121,7 +116,6 @@ namespace UnityEngine.Events
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) { m_Calls.Add(call); }
-		public void RemoveListener(UnityAction call) { m_Calls.Remove(call); }
 		public void Invoke() { Call(); }
 	}
 
@@ -129,7 +123,6 @@ namespace UnityEngine.Events
 	public abstract class UnityEvent<T0> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0> call) { m_Calls.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { m_Calls.Remove(call); }
 		public void Invoke(T0 arg0) { Call(arg0); }
 	}
 
@@ -137,7 +130,6 @@ namespace UnityEngine.Events
 	public abstract class UnityEvent<T0, T1> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0, T1> call) { m_Calls.Add(call); }
-		public void RemoveListener(UnityAction<T0, T1> call) { m_Calls.Remove(call); }
 		public void Invoke(T0 arg0, T1 arg1) { Call(arg0, arg1); }
 	}
 
@@ -145,7 +137,6 @@ namespace UnityEngine.Events
 	public abstract class UnityEvent<T0, T1, T2> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0, T1, T2> call) { m_Calls.Add(call); }
-		public void RemoveListener(UnityAction<T0, T1, T2> call) { m_Calls.Remove(call); }
 		public void Invoke(T0 arg0, T1 arg1, T2 arg2) { Call(arg0, arg1, arg2); }
 	}
 }
@@ -169,7 +160,6 @@ namespace UnityEngine.EventSystems
 
 	public class EventSystem : UIBehaviour
 	{
-		public static EventSystem current { get; set; }
 	}
 
 	public class BaseEventData
@@ -439,7 +429,6 @@ namespace UnityEngine.UI
 		public float horizontalNormalizedPosition
 		{
 			get { return scrollWidth > 0f ? -content.anchoredPosition.x / scrollWidth : 0f; }
-			set { content.anchoredPosition = new Vector2(-value * scrollWidth, content.anchoredPosition.y); }
 		}
 
 		public virtual void OnInitializePotentialDrag(PointerEventData eventData)
