@@ -3,7 +3,8 @@ using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 
-// The screen as text: the active menus with what they show, the sounds, and in the game the level.
+// The screen as text: the active menus with what they show, the sounds, the location the strip is centred on,
+// and in the game the level.
 public static class Display
 {
 	public static string Show()
@@ -34,6 +35,11 @@ public static class Display
 		if (sounds.Count > 0)
 		{
 			screen.Append("sounds: ").Append(string.Join(", ", sounds)).Append('\n');
+		}
+		ScrollRectAM strip = Object.FindObjectOfType<ScrollRectAM>();
+		if (strip != null && strip.currentLocation >= 0)
+		{
+			screen.Append("centred: ").Append(Scenes.LOCATIONS[strip.currentLocation]).Append('\n');
 		}
 		LevelGame level = Object.FindObjectOfType<LevelGame>();
 		if (level != null)

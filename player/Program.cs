@@ -55,6 +55,7 @@ public static class Program
 				break;
 			case "bomb":
 			case "tap":
+			case "move":
 			case "drag":
 			case "zoom":
 				string refused = Touch(words);
@@ -79,7 +80,7 @@ public static class Program
 	}
 
 	// The finger on the 3D view: the event system hands every touch there to the bomb control (the camera
-	// control while the building falls).
+	// control while the building falls); on the location menu, a drag goes to the location strip.
 	static string Touch(string[] words)
 	{
 		BombControl control = UnityEngine.Object.FindObjectOfType<BombControl>();
@@ -88,6 +89,10 @@ public static class Program
 		if (words[0] == "drag" || words[0] == "zoom")
 		{
 			MonoBehaviour view = control != null ? (MonoBehaviour)control : UnityEngine.Object.FindObjectOfType<CameraControl>();
+			if (view == null && words[0] == "drag")
+			{
+				view = UnityEngine.Object.FindObjectOfType<ScrollRectAM>();
+			}
 			if (view == null)
 			{
 				return "no 3D view on the screen";
@@ -105,12 +110,29 @@ public static class Program
 		{
 			return "no bombs on the screen";
 		}
-		int number = int.Parse(words[words.Length - 1]);
-		if (number < 0 || number >= BeamClass.allBeams.Count || BeamClass.allBeams[number] == null)
+		string number = words[words[0] == "move" ? 1 : words.Length - 1];
+		BeamClass beam = Beam(number);
+		if (beam == null)
 		{
 			return "no beam " + number;
 		}
-		Vector2 target = Camera.main.WorldToScreenPoint(BeamClass.allBeams[number].transform.position);
+		Vector2 target = Camera.main.WorldToScreenPoint(beam.transform.position);
+		if (words[0] == "move")
+		{
+			if (beam.bomb == null)
+			{
+				return "no bomb on beam " + number;
+			}
+			BeamClass to = words[2] == "off" ? null : Beam(words[2]);
+			if (to == null && words[2] != "off")
+			{
+				return "no beam " + words[2];
+			}
+			pointer.position = Camera.main.WorldToScreenPoint(beam.bomb.transform.position);
+			target = to != null ? (Vector2)Camera.main.WorldToScreenPoint(to.transform.position) : (Vector2)control.bombButtons[(int)beam.bomb.type].transform.position;
+			Drag(control, pointer, target);
+			return null;
+		}
 		if (words[0] == "tap")
 		{
 			pointer.position = target;
@@ -129,6 +151,13 @@ public static class Program
 		Drag(control, pointer, target);
 		button.OnPointerUp(pointer);
 		return null;
+	}
+
+	// The beam of that number, or null when there is none.
+	static BeamClass Beam(string number)
+	{
+		int index = int.Parse(number);
+		return index >= 0 && index < BeamClass.allBeams.Count ? BeamClass.allBeams[index] : null;
 	}
 
 	// A drag in ten moves from where the pointer is to the target.

@@ -163,28 +163,19 @@ public class MainSceneTests
 		Do("click MainMenu.Play");
 		ScrollRectAM scroll = Object.FindObjectOfType<ScrollRectAM>();
 
-		Drag(scroll, 0);
-		Do("wait 1");
-		Assert.Equal(1, scroll.currentLocation);
-
-		Drag(scroll, 60);
-		Do("wait 1");
-		Assert.Equal(1, scroll.currentLocation);
-	}
-
-	static void Drag(ScrollRectAM scroll, int stillFrames)
-	{
 		PointerEventData pointer = new PointerEventData(null);
 		pointer.delta = new Vector2(-100f, 0f);
 		scroll.OnInitializePotentialDrag(pointer);
 		scroll.OnBeginDrag(pointer);
 		scroll.OnDrag(pointer);
 		Engine.Step();
-		for (int i = 0; i < stillFrames; i++)
-		{
-			Engine.Step();
-		}
 		scroll.OnEndDrag(pointer);
+		Assert.Contains("centred: Paris", Do("wait 1"));
+
+		Do("drag -300 0");
+		Assert.Contains("centred: Paris", Do("wait 1"));
+		Do("drag -400 0");
+		Assert.Contains("centred: New York", Do("wait 1"));
 	}
 
 	[Fact]
