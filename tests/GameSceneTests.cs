@@ -20,6 +20,21 @@ public class GameSceneTests
 
 	static Vector2 OnScreen(Vector3 position) { return Camera.main.WorldToScreenPoint(position); }
 
+	// A finger drawn across the 3D view, through the bomb control, as the event system hands it on.
+	static void Drag(Vector2 from, Vector2 to)
+	{
+		BombControl control = Object.FindObjectOfType<BombControl>();
+		PointerEventData pointer = new PointerEventData(null);
+		pointer.position = from;
+		control.OnInitializePotentialDrag(pointer);
+		control.OnBeginDrag(pointer);
+		pointer.delta = to - from;
+		pointer.position = to;
+		control.OnDrag(pointer);
+		control.OnEndDrag(pointer);
+		Engine.Step();
+	}
+
 	[Fact]
 	public void TheLevelTextBecomesTheLevel()
 	{
@@ -49,7 +64,8 @@ public class GameSceneTests
 
 		screen = Do("move 0 1");
 		Assert.Contains("beam 0: wood at (-0.40, 0.60, 0.00)\nbeam 1: wood at (0.40, 0.60, 0.00), bomb red\n", screen);
-		Assert.InRange(BeamClass.allBeams[1].bomb.GetPosition(), -0.05f, 0.05f);
+		Drag(OnScreen(BeamClass.allBeams[1].bomb.transform.position), OnScreen(BeamClass.allBeams[1].transform.position + new Vector3(0f, 0.3f, 0f)));
+		Assert.InRange(BeamClass.allBeams[1].bomb.GetPosition(), 0.2f, 0.35f);
 
 		Do("move 1 off");
 		Assert.Empty(BombClass.allBombs);
