@@ -54,7 +54,7 @@ public class AchievementShow : MonoBehaviour
             Vector3 tmpVector = transform.localPosition;
             if (_time > CONST.showAchievementTime * 0.7f)
             {
-                float tmpFloat = (_time - CONST.showAchievementTime * 0.7f) / 0.3f;
+                float tmpFloat = (_time - CONST.showAchievementTime * 0.7f) / (CONST.showAchievementTime * 0.3f);
                 tmpVector.y = 0.098f * (1 - tmpFloat) + tmpFloat * 0.12f;
             }
             else

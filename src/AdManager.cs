@@ -134,7 +134,7 @@ public static class AdManager
             Debug.Log("ChartboostAndroidManager >> didCacheInterstitialEvent " + location);
             _chartboostLoading = false;
 
-            if (!_isOff && _mustShow)
+            if (!_isOff && _mustShow && _canShow)
             {
                 _mustShow = false;
                 ChartboostAndroid.showInterstitial(location);

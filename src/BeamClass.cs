@@ -83,6 +83,8 @@ public class BeamClass : MonoBehaviour
 		float beamLength = endLength - startLength;
 		if (beamLength < CONST.minBeamLength)
 		{
+			Destroy(startStrut);
+			Destroy(endStrut);
 			return null;
 		}
 		
@@ -231,7 +233,7 @@ public class BeamClass : MonoBehaviour
 		startBoxCollider.size = new Vector3(newBeamClass.width, startLength, newBeamClass.width);
 		startBoxCollider.material = LevelGame.GetPhysicMaterial((int)newBeamClass.type);
 		
-		SetupBeamRigidbody(startBone.AddComponent<Rigidbody>(), GetMass(newBeamClass.type, startLength, newBeamClass.width, newBeamClass.startStrut ? 1 : 0), parentBeam.rigidbody.velocity, parentBeam.rigidbody.angularVelocity);
+		SetupBeamRigidbody(startBone.AddComponent<Rigidbody>(), GetMass(newBeamClass.type, startLength, newBeamClass.width, parentBeam.startStrut ? 1 : 0), parentBeam.rigidbody.velocity, parentBeam.rigidbody.angularVelocity);
 
 		// bone 2 - end
 		float endLength = beamLength*0.5f - bendPosition;
@@ -248,7 +250,7 @@ public class BeamClass : MonoBehaviour
 		endBoxCollider.material = LevelGame.GetPhysicMaterial((int)newBeamClass.type);
 		
 		Rigidbody endBoneRigidbody = endBone.AddComponent<Rigidbody>();
-		SetupBeamRigidbody(endBoneRigidbody, GetMass(newBeamClass.type, endLength, newBeamClass.width, newBeamClass.endStrut ? 1 : 0), parentBeam.rigidbody.velocity, parentBeam.rigidbody.angularVelocity);
+		SetupBeamRigidbody(endBoneRigidbody, GetMass(newBeamClass.type, endLength, newBeamClass.width, parentBeam.endStrut ? 1 : 0), parentBeam.rigidbody.velocity, parentBeam.rigidbody.angularVelocity);
 		
 		HingeJoint hingeJoint = startBone.AddComponent<HingeJoint>();
 		hingeJoint.connectedBody = endBoneRigidbody;
@@ -491,7 +493,7 @@ public class BeamClass : MonoBehaviour
 
 			foreach (Transform child in beam.transform)
 			{
-				if (child.GetComponent<BombClass>() == null)
+				if (child.GetComponent<BombClass>() == null && child.renderer != null)
 				{
 					child.renderer.sharedMaterial = LevelGame.GetMaterial(3);
 				}					
@@ -558,15 +560,20 @@ public class BeamClass : MonoBehaviour
 			return true;
 		}
 		
+		bool isSleeping = false;
 		foreach (Transform child in transform)
 		{
-			if (child.rigidbody != null && child.rigidbody.IsSleeping())
+			if (child.rigidbody != null)
 			{
-				return true;
+				if (!child.rigidbody.IsSleeping())
+				{
+					return false;
+				}
+				isSleeping = true;
 			}			
 		}
 
-		return false;
+		return isSleeping;
 	}
 	
 	public static bool IsAllSleeping()
@@ -585,7 +592,7 @@ public class BeamClass : MonoBehaviour
 	//*****************************************************************************
 	public static Vector3 GetCenter()
 	{
-		Bounds totalBounds = new Bounds(Vector3.zero, Vector3.zero);		
+		Bounds totalBounds = allBeams.Count > 0 ? allBeams[0].renderer.bounds : new Bounds(Vector3.zero, Vector3.zero);		
 		foreach(BeamClass beam in allBeams)
 		{
 			Bounds beamBounds = beam.renderer.bounds;

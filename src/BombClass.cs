@@ -131,7 +131,7 @@ public class BombClass : MonoBehaviour
 			BombClass b = allBombs[i];
 			b._delay = b.delay = CONST.minBombDelay + CONST.bombDelayStep * i;
 			if (CONST.ENABLE_EXPLODE_FX) {
-				GameObject.Destroy(LevelGame.GetBombFxPrefabs(b.type));
+				GameObject.Destroy(b._fx);
 				b._fx = LevelGame.GetBombFxPrefabs(b.type);
 				b._fx.particleEmitter.enabled = false;
 				b._fx.transform.position = b.transform.position;

@@ -46,7 +46,7 @@ public class ContentSizeFitterWithTarget : UIBehaviour, ILayoutSelfController
 			return;
 		}
 
-		m_Tracker.Add(this, rectTransform,
+		m_Tracker.Add(this, targetRectTransform,
 			axis == 0 ? DrivenTransformProperties.SizeDeltaX : DrivenTransformProperties.SizeDeltaY);
 
 		targetRectTransform.SetSizeWithCurrentAnchors((RectTransform.Axis)axis,

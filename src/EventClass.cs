@@ -86,10 +86,9 @@ public class EventClass : MonoBehaviour {
 					if (loop) {
 						_current = 0;
 						_time = 0;
-						_eventTime = 0;
-					} else {
-						break;
+						_eventTime = list[_current].time;
 					}
+					break;
 				}
 				_eventTime += list[_current].time;
 			}

@@ -14,15 +14,15 @@ public class ImagePPU : Image
 
 	protected override void OnFillVBO(List<UIVertex> vbo)
 	{
-		if (type != Type.Sliced)
-			base.OnFillVBO(vbo);
-		else GenerateSlicedSpritePPU(vbo);
-
 		if (overrideSprite == null)
 		{
 			base.OnFillVBO(vbo);
 			return;
 		}
+
+		if (type != Type.Sliced)
+			base.OnFillVBO(vbo);
+		else GenerateSlicedSpritePPU(vbo);
 	}
 
 	private Vector4 GetAdjustedBorders(Vector4 border, Rect rect)

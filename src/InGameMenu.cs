@@ -701,7 +701,7 @@ public class InGameMenu: AMInputManager
 				highScore.animation.Play();
 			}
 
-			if(_winTime <= _winMinTime + 0.4f && highScore.activeInHierarchy && SoundMusic.isOnSound && audio.clip != winSound[2])
+			if(_winTime <= _winMinTime + 0.4f && highScore.activeInHierarchy && SoundMusic.isOnSound && audios[0].clip != winSound[2])
 			{
 				audios[0].clip = winSound[2];
 				audios[0].Play();

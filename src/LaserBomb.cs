@@ -73,7 +73,7 @@ public class LaserBomb : SuperBomb {
 			}
 		} else if (_time > -2f) {
 			_time -= Time.fixedDeltaTime;
-			Color color = Color.gray * (3f - _time);
+			Color color = Color.gray * (3f + _time);
 			color.a = 2f + _time;
 			cam.color = color;
 		}

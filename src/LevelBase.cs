@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
+using System.Globalization;
 
 public class LevelBase : MonoBehaviour {
 
@@ -37,7 +38,7 @@ public class LevelBase : MonoBehaviour {
             str += bombCountParameter.ToString() + "\n";
 
         str += "[" + FILE_MODE.HEIGHT.ToString() + "]\n";
-        str += heightParameter.ToString() + "\n";
+        str += heightParameter.ToString(CultureInfo.InvariantCulture) + "\n";
 
         str += "[" + FILE_MODE.CAMERA.ToString() + "]\n";
         str += cameraStartPosition.ToString() + "\n";
@@ -96,6 +97,8 @@ public class LevelBase : MonoBehaviour {
                     prefix = -1;
                     break;
                 case "camera":
+                    result.Add("[CAMERA]");
+                    result.Add(new CameraStartPosition().ToString());
                     prefix = -1;
                     break;
                 case "beams":
@@ -188,7 +191,7 @@ public class LevelBase : MonoBehaviour {
                             bombCountParameter = new BombCountParameter(line);
                             break;
                         case FILE_MODE.HEIGHT:
-                            heightParameter = float.Parse(line);
+                            heightParameter = float.Parse(line, CultureInfo.InvariantCulture);
                             break;
                         case FILE_MODE.CAMERA:
                             cameraStartPosition = new CameraStartPosition(line);
@@ -276,17 +279,17 @@ public class BeamParameter
     public BeamParameter(string data)
     {
         string[] items = (data).Split(' ');
-        length = float.Parse(items[0]);
-        width = float.Parse(items[1]);
+        length = float.Parse(items[0], CultureInfo.InvariantCulture);
+        width = float.Parse(items[1], CultureInfo.InvariantCulture);
         type = (BEAM_TYPE)int.Parse(items[2]);
-        position = new Vector3(float.Parse(items[3]), float.Parse(items[4]), float.Parse(items[5]));
-        rotation = new Vector3(float.Parse(items[6]), float.Parse(items[7]), float.Parse(items[8]));
+        position = new Vector3(float.Parse(items[3], CultureInfo.InvariantCulture), float.Parse(items[4], CultureInfo.InvariantCulture), float.Parse(items[5], CultureInfo.InvariantCulture));
+        rotation = new Vector3(float.Parse(items[6], CultureInfo.InvariantCulture), float.Parse(items[7], CultureInfo.InvariantCulture), float.Parse(items[8], CultureInfo.InvariantCulture));
         isStrut = int.Parse(items[9]) == 0 ? false : true;
     }
 
     public override string ToString()
     {
-        return length + " " + width + " " + (int)type + " " + position.x + " " + position.y + " " + position.z + " " + rotation.x + " " + rotation.y + " " + rotation.z + " " + (isStrut ? 1 : 0);
+        return string.Format(CultureInfo.InvariantCulture, "{0} {1} {2} {3} {4} {5} {6} {7} {8} {9}", length, width, (int)type, position.x, position.y, position.z, rotation.x, rotation.y, rotation.z, isStrut ? 1 : 0);
     }
 }
 
@@ -300,15 +303,15 @@ public class ZoneParameter
     public ZoneParameter(string data)
     {
         string[] items = data.Split(' ');
-        position = new Vector3(float.Parse(items[0]), float.Parse(items[1]), float.Parse(items[2]));
-        dimentions = new Vector3(float.Parse(items[3]), float.Parse(items[4]), float.Parse(items[5]));
-        angle = float.Parse(items[6]);
+        position = new Vector3(float.Parse(items[0], CultureInfo.InvariantCulture), float.Parse(items[1], CultureInfo.InvariantCulture), float.Parse(items[2], CultureInfo.InvariantCulture));
+        dimentions = new Vector3(float.Parse(items[3], CultureInfo.InvariantCulture), float.Parse(items[4], CultureInfo.InvariantCulture), float.Parse(items[5], CultureInfo.InvariantCulture));
+        angle = float.Parse(items[6], CultureInfo.InvariantCulture);
         type = int.Parse(items[7]);
     }
 
     public override string ToString()
     {
-        return position.x + " " + position.y + " " + position.z + " " + dimentions.x + " " + dimentions.y + " " + dimentions.z + " " + angle + " " + type;
+        return string.Format(CultureInfo.InvariantCulture, "{0} {1} {2} {3} {4} {5} {6} {7}", position.x, position.y, position.z, dimentions.x, dimentions.y, dimentions.z, angle, type);
     }
 }
 
@@ -324,15 +327,15 @@ public class ZoneObjectParameter
     {
         string[] items = data.Split(' ');
         id = int.Parse(items[0]);
-        position = new Vector3(float.Parse(items[1]), float.Parse(items[2]), float.Parse(items[3]));
-        dimentions = new Vector3(float.Parse(items[4]), float.Parse(items[5]), float.Parse(items[6]));
-        angle = float.Parse(items[7]);
+        position = new Vector3(float.Parse(items[1], CultureInfo.InvariantCulture), float.Parse(items[2], CultureInfo.InvariantCulture), float.Parse(items[3], CultureInfo.InvariantCulture));
+        dimentions = new Vector3(float.Parse(items[4], CultureInfo.InvariantCulture), float.Parse(items[5], CultureInfo.InvariantCulture), float.Parse(items[6], CultureInfo.InvariantCulture));
+        angle = float.Parse(items[7], CultureInfo.InvariantCulture);
         zone_id = int.Parse(items[8]);
     }
 
     public override string ToString()
     {
-        return id + " " + position.x + " " + position.y + " " + position.z + " " + dimentions.x + " " + dimentions.y + " " + dimentions.z + " " + angle + " " + zone_id;
+        return string.Format(CultureInfo.InvariantCulture, "{0} {1} {2} {3} {4} {5} {6} {7} {8}", id, position.x, position.y, position.z, dimentions.x, dimentions.y, dimentions.z, angle, zone_id);
     }
 }
 
@@ -345,14 +348,14 @@ public class PileParameter
     public PileParameter(string data)
     {
         string[] items = data.Split(' ');
-        width = float.Parse(items[0]);
-        position = new Vector3(float.Parse(items[1]), float.Parse(items[2]), float.Parse(items[3]));
-        rotation = new Vector3(float.Parse(items[4]), float.Parse(items[5]), float.Parse(items[6]));
+        width = float.Parse(items[0], CultureInfo.InvariantCulture);
+        position = new Vector3(float.Parse(items[1], CultureInfo.InvariantCulture), float.Parse(items[2], CultureInfo.InvariantCulture), float.Parse(items[3], CultureInfo.InvariantCulture));
+        rotation = new Vector3(float.Parse(items[4], CultureInfo.InvariantCulture), float.Parse(items[5], CultureInfo.InvariantCulture), float.Parse(items[6], CultureInfo.InvariantCulture));
     }
 
     public override string ToString()
     {
-        return width + " " + position.x + " " + position.y + " " + position.z + " " + rotation.x + " " + rotation.y + " " + rotation.z;
+        return string.Format(CultureInfo.InvariantCulture, "{0} {1} {2} {3} {4} {5} {6}", width, position.x, position.y, position.z, rotation.x, rotation.y, rotation.z);
     }
 }
 
@@ -367,14 +370,14 @@ public class DecorParameter
     {
         string[] items = data.Split(' ');
         id = int.Parse(items[0]);
-        position = new Vector3(float.Parse(items[1]), float.Parse(items[2]), float.Parse(items[3]));
-        dimentions = new Vector3(float.Parse(items[4]), float.Parse(items[5]), float.Parse(items[6]));
-        angle = new Vector3(float.Parse(items[7]), float.Parse(items[8]), float.Parse(items[9]));
+        position = new Vector3(float.Parse(items[1], CultureInfo.InvariantCulture), float.Parse(items[2], CultureInfo.InvariantCulture), float.Parse(items[3], CultureInfo.InvariantCulture));
+        dimentions = new Vector3(float.Parse(items[4], CultureInfo.InvariantCulture), float.Parse(items[5], CultureInfo.InvariantCulture), float.Parse(items[6], CultureInfo.InvariantCulture));
+        angle = new Vector3(float.Parse(items[7], CultureInfo.InvariantCulture), float.Parse(items[8], CultureInfo.InvariantCulture), float.Parse(items[9], CultureInfo.InvariantCulture));
     }
 
     public override string ToString()
     {
-        return id + " " + position.x + " " + position.y + " " + position.z + " " + dimentions.x + " " + dimentions.y + " " + dimentions.z + " " + angle.x + " " + angle.y + " " + angle.z;
+        return string.Format(CultureInfo.InvariantCulture, "{0} {1} {2} {3} {4} {5} {6} {7} {8} {9}", id, position.x, position.y, position.z, dimentions.x, dimentions.y, dimentions.z, angle.x, angle.y, angle.z);
     }
 }
 
@@ -416,8 +419,8 @@ public class LevelParameter
     public LevelParameter(string data)
     {
 		string[] items = data.Split(' ');
-        heightGreen = float.Parse(items[0]);
-        heightGold = float.Parse(items[1]);
+        heightGreen = float.Parse(items[0], CultureInfo.InvariantCulture);
+        heightGold = float.Parse(items[1], CultureInfo.InvariantCulture);
 
         bombs = new int[items.Length - 2];
         for (int i = 0; i < items.Length - 2; i++)
@@ -455,14 +458,14 @@ public class CameraStartPosition
     public CameraStartPosition(string data) 
     {
         string[] items = data.Split(' ');
-        x = float.Parse(items[0]);
-        y = float.Parse(items[1]);
-        distance = float.Parse(items[2]);
-        height = float.Parse(items[3]);
+        x = float.Parse(items[0], CultureInfo.InvariantCulture);
+        y = float.Parse(items[1], CultureInfo.InvariantCulture);
+        distance = float.Parse(items[2], CultureInfo.InvariantCulture);
+        height = float.Parse(items[3], CultureInfo.InvariantCulture);
     }
 
     public override string ToString()
     {
-        return x + " " + y + " " + distance + " " + height;
+        return string.Format(CultureInfo.InvariantCulture, "{0} {1} {2} {3}", x, y, distance, height);
     }
 }

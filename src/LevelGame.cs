@@ -173,7 +173,7 @@ public class LevelGame : LevelBase {
 
         if (PlayerProgressDM3D.GetCurrentLocation() * CONST.LEVEL_COUNT + PlayerProgressDM3D.GetCurrentLevel() != 9)
         {
-            _aeroBomb = (SuperBomb)Instantiate(aeroBomb[(int)(UnityEngine.Random.value * aeroBomb.Length)]);
+            _aeroBomb = (SuperBomb)Instantiate(aeroBomb[UnityEngine.Random.Range(0, aeroBomb.Length)]);
         }
         else
         {
@@ -473,7 +473,10 @@ public class LevelGame : LevelBase {
             else return false;
         }
         else
+        {
+            isLevelEndCorrection = 0;
             return false;
+        }
 	}
 
     public void Update()

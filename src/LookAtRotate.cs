@@ -17,7 +17,7 @@ public class LookAtRotate : MonoBehaviour {
         if (Camera.main)
         {
             Vector3 angle = transform.localEulerAngles;
-            angle.y = Mathf.Repeat(-Time.fixedTime * 0.1f, 1) * 360;
+            angle.y = Mathf.Repeat(-Time.time * 0.1f, 1) * 360;
             transform.localEulerAngles = angle;
         }
     }

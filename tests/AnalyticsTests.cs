@@ -44,6 +44,8 @@ public class SessionTests
 
 		AdManager.Show(AdManager.LOCATION.LEVEL);
 		AdManager.Show(AdManager.LOCATION.LEVEL);
+		ChartboostAndroid.SetAdsAvailable(true);
+		AdManager.cache();
 
 		Assert.Single(Fresh.log.FindAll(line => line.StartsWith("Chartboost: interstitial shown")));
 		Assert.Contains(Fresh.log, line => line.StartsWith("AdManager >> Wait 2:"));

@@ -43,4 +43,14 @@ public class BeamRuleTests
 		Assert.Equal(0.95f, pieces[1].transform.position.y, 4);
 		Assert.True(pieces[1].gameObject.activeInHierarchy);
 	}
+
+	[Fact]
+	public void ABentBeamTakesItsMaterialBackWithTheOthers()
+	{
+		BeamClass bent = Post().Bend(0f, 1);
+		bent.renderer.sharedMaterial = LevelGame.GetTransparentMaterial((int)bent.type);
+		BeamClass.UnhideAll();
+
+		Assert.Equal(LevelGame.GetMaterial((int)bent.type), bent.renderer.sharedMaterial);
+	}
 }

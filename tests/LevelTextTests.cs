@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -55,5 +56,26 @@ public class LevelTextTests
 		Assert.Equal(new[] { (int)ZONE_TYPE.GREEN, (int)ZONE_TYPE.RED }, level.zones.Select(z => z.type));
 		Assert.Equal(30f, level.zones[0].angle);
 		Assert.Equal(0.2f, level.piles.Single().width);
+		Assert.Contains("[CAMERA]\n0 0 5 1\n", level.ToString());
+	}
+
+	[Fact]
+	public void ATextReadsAndWritesTheSameOnACommaDecimalDevice()
+	{
+		Fresh.Start();
+		string expected = Read(V3).ToString();
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			Level level = Read(V3);
+
+			Assert.Equal(1.5f, level.heightParameter);
+			Assert.Equal(0.12f, level.beams[1].width);
+			Assert.Equal(expected, level.ToString());
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		}
 	}
 }

@@ -28,6 +28,20 @@ public class SceneComponentTests
 	}
 
 	[Fact]
+	public void ALoopOfEventsAtTimeZeroPlaysOncePerFrame()
+	{
+		Fresh.Start();
+		GameObject sign = new GameObject("Sign");
+		EventClass events = new GameObject("Events").AddComponent<EventClass>();
+		events.loop = true;
+		events.list = new[] { new EventItem { type = MyEventType.OBJS_HIDE, objects = new[] { sign } }, new EventItem { type = MyEventType.OBJS_UNHIDE, objects = new[] { sign } } };
+		events.Activate();
+		Engine.Step();
+
+		Assert.True(sign.activeSelf);
+	}
+
+	[Fact]
 	public void ADeepMineGoesOffUnderAFallingPieceAndIsCounted()
 	{
 		Assert.Contains("deep mine at (0.00, 0.10, 2.00)", GameSceneTests.Open(3, 1));

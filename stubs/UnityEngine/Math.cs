@@ -574,5 +574,7 @@ namespace UnityEngine
 		static readonly System.Random s_Random = new System.Random();
 
 		public static float value { get { return (float)s_Random.NextDouble(); } }
+
+		public static int Range(int min, int max) { return s_Random.Next(min, max); }
 	}
 }
