@@ -110,6 +110,10 @@ public static class Program
 		{
 			return "no bombs on the screen";
 		}
+		if (words[0] == "move" && words.Length < 3)
+		{
+			return "move N M, or move N off";
+		}
 		string number = words[words[0] == "move" ? 1 : words.Length - 1];
 		BeamClass beam = Beam(number);
 		if (beam == null)
