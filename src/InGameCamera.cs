@@ -69,38 +69,38 @@ public class InGameCamera : SimpleSingleton<InGameCamera>
 
     public static void SetStartPosition(CameraStartPosition cameraStartPosition)
 	{
-		if (SimpleSingleton<InGameCamera>.Instance != null)
+		if (Instance != null)
 		{
 			if (cameraStartPosition == null)
 			{
 				cameraStartPosition = new CameraStartPosition(0f, 0f, 5f, 0f);
 			}
 
-			SimpleSingleton<InGameCamera>.Instance.currentTarget = null;
-			SimpleSingleton<InGameCamera>.Instance._position.x = cameraStartPosition.x;
-			SimpleSingleton<InGameCamera>.Instance._position.y = cameraStartPosition.y;
-			SimpleSingleton<InGameCamera>.Instance._position.z = cameraStartPosition.distance;
-			SimpleSingleton<InGameCamera>.Instance._currentTargetPosition = new Vector3(0, cameraStartPosition.height, 0);
-			SimpleSingleton<InGameCamera>.Instance.SetPosition();
+			Instance.currentTarget = null;
+			Instance._position.x = cameraStartPosition.x;
+			Instance._position.y = cameraStartPosition.y;
+			Instance._position.z = cameraStartPosition.distance;
+			Instance._currentTargetPosition = new Vector3(0, cameraStartPosition.height, 0);
+			Instance.SetPosition();
 		}
 	}
 
 	public static void RotateCamera(Vector2 deltaPosition)
 	{
 		deltaPosition.y = -deltaPosition.y;
-		if (SimpleSingleton<InGameCamera>.Instance != null)
+		if (Instance != null)
 		{
 			deltaPosition *= 360f / Screen.width;
-			SimpleSingleton<InGameCamera>.Instance._position += (Vector3)deltaPosition;
+			Instance._position += (Vector3)deltaPosition;
 		}
 	}
 
 	public static void ZoomCamera(float deltaDistance)
 	{
-		if (SimpleSingleton<InGameCamera>.Instance != null)
+		if (Instance != null)
 		{
-			SimpleSingleton<InGameCamera>.Instance._position.z = Mathf.Clamp(
-				SimpleSingleton<InGameCamera>.Instance._position.z - deltaDistance * 10f, 
+			Instance._position.z = Mathf.Clamp(
+				Instance._position.z - deltaDistance * 10f, 
 				CONST.CAMERA_DISTANCE_MIN, 
 				CONST.CAMERA_DISTANCE_MAX);
 		}
@@ -108,17 +108,17 @@ public class InGameCamera : SimpleSingleton<InGameCamera>
 
 	public static void SetTarget(Transform target)
 	{
-		if (SimpleSingleton<InGameCamera>.Instance != null)
+		if (Instance != null)
 		{
-			SimpleSingleton<InGameCamera>.Instance.currentTarget = target;
+			Instance.currentTarget = target;
 		}
 	}
 
 	public static void Shake()
 	{
-		if (SimpleSingleton<InGameCamera>.Instance != null)
+		if (Instance != null)
 		{
-			SimpleSingleton<InGameCamera>.Instance._shakeTime = Mathf.Max(0.3f, SimpleSingleton<InGameCamera>.Instance._shakeTime);
+			Instance._shakeTime = Mathf.Max(0.3f, Instance._shakeTime);
 		}
 
 		if (SoundMusic.isOnVibro)
@@ -129,9 +129,9 @@ public class InGameCamera : SimpleSingleton<InGameCamera>
 
 	public static void BigShake()
 	{
-		if (SimpleSingleton<InGameCamera>.Instance != null)
+		if (Instance != null)
 		{
-			SimpleSingleton<InGameCamera>.Instance._shakeTime = Mathf.Max(1f, SimpleSingleton<InGameCamera>.Instance._shakeTime);
+			Instance._shakeTime = Mathf.Max(1f, Instance._shakeTime);
 		}
 
 		if (SoundMusic.isOnVibro)
