@@ -132,7 +132,7 @@ public class BombClass : MonoBehaviour
 			b._delay = b.delay = CONST.minBombDelay + CONST.bombDelayStep * i;
 			if (CONST.ENABLE_EXPLODE_FX) {
 				GameObject.Destroy(b._fx);
-				b._fx = LevelGame.GetBombFxPrefabs(b.type);
+				b._fx = LevelGame.CreateBombFx(b.type);
 				b._fx.particleEmitter.enabled = false;
 				b._fx.transform.position = b.transform.position;
 			}
@@ -325,7 +325,7 @@ public class BombClass : MonoBehaviour
 		if (type == BOMB_TYPE.NONE) {
 			return null;
 		}
-		BombClass bomb = LevelGame.GetBombPrefabs(type);
+		BombClass bomb = LevelGame.CreateBomb(type);
 		bomb.name = "bomb_" + allBombs.Count.ToString("00");
 		if (needAdd) AddBomb(bomb);
 		DecCount(type);

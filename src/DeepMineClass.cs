@@ -65,8 +65,8 @@ public class DeepMineClass : MonoBehaviour {
 	
 	public void Awake(){
 			if (CONST.ENABLE_EXPLODE_FX) {
-				Object.Destroy(LevelGame.GetBombFxPrefabs(BOMB_TYPE.TOTAL));
-				_fx =(GameObject)LevelGame.GetBombFxPrefabs(BOMB_TYPE.TOTAL);
+				Object.Destroy(LevelGame.CreateBombFx(BOMB_TYPE.TOTAL));
+				_fx = LevelGame.CreateBombFx(BOMB_TYPE.TOTAL);
 				_fx.particleEmitter.enabled = false;
 				_fx.transform.position = transform.position;
 			}

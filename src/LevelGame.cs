@@ -63,7 +63,7 @@ public class LevelGame : LevelBase {
 	public Material[] beamTransparentMaterials;
 	public PhysicMaterial[] beamPhysicMaterials;
 
-    int isLevelEndCorrection = 0;
+    int levelEndFrameCount = 0;
     private float _levelTime;
 
 	void CleanAll()
@@ -97,15 +97,15 @@ public class LevelGame : LevelBase {
 
 	public override void Clear()
 	{
-		foreach (Transform a in transform)
+		foreach (Transform child in transform)
 		{
-			var beam = a.GetComponent<BeamClass>();
+			var beam = child.GetComponent<BeamClass>();
 			
 			if (beam != null)
 			{
 				beam.Remove();
 			} else {
-				Destroy(a.gameObject);
+				Destroy(child.gameObject);
 			}
 		}
 	}
@@ -276,9 +276,9 @@ public class LevelGame : LevelBase {
         _levelTime = Mathf.Infinity;
 
         int[] destroyedBomb = new int[3]{0,0,0};
-        foreach(BombClass i in BombClass.allBombs)
+        foreach(BombClass bomb in BombClass.allBombs)
         {
-            destroyedBomb[(int)i.type]++;
+            destroyedBomb[(int)bomb.type]++;
         }
 
         AcivatedStruct aStruct = ZoneClass.GetActivatedCount();
@@ -305,10 +305,10 @@ public class LevelGame : LevelBase {
             }
             else
             {
-                float intellectionHeight = (heightParameter>0)? heightParameter: 2;
+                float scoreHeight = (heightParameter>0)? heightParameter: 2;
                 int basicScoreMin = requiredGreenZoneCount*BASIC_SCORE;
                 int basicScoreMax = (aStruct.greenCount+1)*BASIC_SCORE;
-                points = (int)(aStruct.greenActivatedCount * CONST.ZONE_POINTS + (bombCountParameter.greenCount + bombCountParameter.redCount + bombCountParameter.yellowCount - destroyedBomb[0] - destroyedBomb[1] - destroyedBomb[2]) * CONST.BOMB_POINTS + Mathf.Max(intellectionHeight - HeightPlaneClass.GetValue(), 0) / intellectionHeight * CONST.HEIGHT_POINTS);
+                points = (int)(aStruct.greenActivatedCount * CONST.ZONE_POINTS + (bombCountParameter.greenCount + bombCountParameter.redCount + bombCountParameter.yellowCount - destroyedBomb[0] - destroyedBomb[1] - destroyedBomb[2]) * CONST.BOMB_POINTS + Mathf.Max(scoreHeight - HeightPlaneClass.GetValue(), 0) / scoreHeight * CONST.HEIGHT_POINTS);
 
                 if (points >= basicScoreMax && starPoints[1]<=0 || points >= starPoints[1] && starPoints[1]>0)
                     stars = STAR_COUNT.THREE;
@@ -341,14 +341,14 @@ public class LevelGame : LevelBase {
                                 });
 
         Sound[] sounds = GameObject.FindObjectsOfType<Sound>();
-        foreach (Sound pr in sounds)
+        foreach (Sound sound in sounds)
         {
-            if (pr.gameObject.name != "nsnd")
-                Destroy(pr.gameObject);
+            if (sound.gameObject.name != "nsnd")
+                Destroy(sound.gameObject);
         }
     }
 	
-	public static BombClass GetBombPrefabs(BOMB_TYPE type)
+	public static BombClass CreateBomb(BOMB_TYPE type)
     {
 		return (BombClass)Instantiate(_this.bombPrefabs[(int)type]);
 	}
@@ -358,7 +358,7 @@ public class LevelGame : LevelBase {
         return null;
 	}
 	
-	public static GameObject GetBombFxPrefabs(BOMB_TYPE type)
+	public static GameObject CreateBombFx(BOMB_TYPE type)
     {
 		return (GameObject)Instantiate(_this.bombFxPrefabs[(int)type]);
 	}
@@ -426,7 +426,7 @@ public class LevelGame : LevelBase {
         base.CreateObjects();
         _isDestruction = false;
         BeamClass.FreezeAll();
-        isLevelEndCorrection = 0;
+        levelEndFrameCount = 0;
         InGameCamera.SetStartPosition(cameraStartPosition);
     }
 
@@ -440,7 +440,8 @@ public class LevelGame : LevelBase {
             else
             {
                 decor = (GameObject)Instantiate(deepMine);
-            }        decor.transform.parent = transform;
+            }
+        decor.transform.parent = transform;
         decor.transform.position = parameters.position;
         decor.transform.localScale = parameters.dimentions;
         decor.transform.localEulerAngles = parameters.angle;
@@ -467,14 +468,14 @@ public class LevelGame : LevelBase {
 	{
         if (!(BombClass.IsUnexplodedBombs() || !BeamClass.IsAllSleeping()))
         {
-            isLevelEndCorrection++;
-            if (isLevelEndCorrection > 5)
+            levelEndFrameCount++;
+            if (levelEndFrameCount > 5)
                 return true;
             else return false;
         }
         else
         {
-            isLevelEndCorrection = 0;
+            levelEndFrameCount = 0;
             return false;
         }
 	}
