@@ -56,7 +56,7 @@ public class BombButton : ButtonOnlyLeft
 		}
 	}
 
-	private void OnCnangeCount (BOMB_TYPE bombType, int count)
+	private void OnChangeCount (BOMB_TYPE bombType, int count)
 	{
 		if (this.bombType == bombType) {
 			this.count.text = count.ToString ();
@@ -67,15 +67,15 @@ public class BombButton : ButtonOnlyLeft
 	protected override void OnEnable ()
 	{
 		base.OnEnable ();
-		OnCnangeCount (bombType, BombClass.GetCount (bombType));
-		BombClass.setCountCallBack += OnCnangeCount;
+		OnChangeCount (bombType, BombClass.GetCount (bombType));
+		BombClass.setCountCallBack += OnChangeCount;
 		ResetIcon ();
 	}
 
 	protected override void OnDisable ()
 	{
 		base.OnDisable ();
-		BombClass.setCountCallBack -= OnCnangeCount;
+		BombClass.setCountCallBack -= OnChangeCount;
 		if (_returnTime > 0f) {
 			ResetIcon ();
 		}

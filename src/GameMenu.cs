@@ -62,13 +62,13 @@ public class GameMenu : BaseMenu
 		
 	public void OnEnable ()
 	{
-		var sbCoutnVal = DM3D_Purchase.superBombCount;
-		if (PlayerProgressDM3D.GetCurrentLocation() > 0  || (PlayerProgressDM3D.GetCurrentLocation() == 0 &&  PlayerProgressDM3D.GetCurrentLevel () >= 9 || sbCoutnVal > 0)) {
+		var bombCount = DM3D_Purchase.superBombCount;
+		if (PlayerProgressDM3D.GetCurrentLocation() > 0  || (PlayerProgressDM3D.GetCurrentLocation() == 0 &&  PlayerProgressDM3D.GetCurrentLevel () >= 9 || bombCount > 0)) {
 			if (PlayerProgressDM3D.GetCurrentLocation () == 0 && PlayerProgressDM3D.GetCurrentLevel () == 9 && !Tutorial.UsedSuperBomb ()) {
-				sbCoutnVal++;
+				bombCount++;
 			}
 			superBombCount.transform.parent.gameObject.SetActive(true);
-			OnChangeSuperBombCount(sbCoutnVal);
+			OnChangeSuperBombCount(bombCount);
 		}
 		else {
 			superBombCount.transform.parent.gameObject.SetActive(false);

@@ -20,16 +20,16 @@ public class MainMenu : BaseMenu
 
 	public void OnEnable()
 	{
-		Toggle.ToggleEvent[] ttt = new Toggle.ToggleEvent[] {soundToggle.onValueChanged,musicToggle.onValueChanged,vibroToggle.onValueChanged};
+		Toggle.ToggleEvent[] toggleEvents = new Toggle.ToggleEvent[] {soundToggle.onValueChanged,musicToggle.onValueChanged,vibroToggle.onValueChanged};
 		soundToggle.onValueChanged = new Toggle.ToggleEvent();
 		musicToggle.onValueChanged = new Toggle.ToggleEvent();
 		vibroToggle.onValueChanged = new Toggle.ToggleEvent();
 		soundToggle.isOn = !SoundMusic.isOnSound;
 		musicToggle.isOn = !SoundMusic.isOnMusic;
 		vibroToggle.isOn = !SoundMusic.isOnVibro;
-		soundToggle.onValueChanged = ttt[0];
-		musicToggle.onValueChanged = ttt[1];
-		vibroToggle.onValueChanged = ttt[2];
+		soundToggle.onValueChanged = toggleEvents[0];
+		musicToggle.onValueChanged = toggleEvents[1];
+		vibroToggle.onValueChanged = toggleEvents[2];
 		SoundMusic.onChangeSound += OnChangeSound;
 		SoundMusic.onChangeMusic += OnChangeMusic;
 		SoundMusic.onChangeVibro += OnChangeVibro;

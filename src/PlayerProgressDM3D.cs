@@ -250,8 +250,8 @@ public class PlayerProgressDM3D : MonoBehaviour
         AddPlayerProgressDM3D();
 
 		LevelStatistic oldLevelStatistic = _this.levelStatistics[GetCurrentLocation(), GetCurrentLevel()];
-		bool uniqQssignation = levelStatistic.points > 0;
-		bool firstTime = (oldLevelStatistic.points == 0) && uniqQssignation;
+		bool isWin = levelStatistic.points > 0;
+		bool firstTime = (oldLevelStatistic.points == 0) && isWin;
         if (oldLevelStatistic.Update(levelStatistic))
         {
             _this.NewHighScore(GetCurrentLocation());
@@ -274,7 +274,7 @@ public class PlayerProgressDM3D : MonoBehaviour
 		{
 			string eventType = "End_Level";
 			Dictionary<string, string> param = new Dictionary<string, string>();
-			param.Add( "Result",    		uniqQssignation ? firstTime ? "Win_Uniq" : "Win_Replay" : "Lose" );
+			param.Add( "Result",    		isWin ? firstTime ? "Win_Uniq" : "Win_Replay" : "Lose" );
 			param.Add( "Stars_uniq",       	firstTime  ? GetCurrentLocation() * CONST.LEVEL_COUNT + GetCurrentLevel() + "_" + levelStatistic.starCount : "NO" );
 			param.Add( "Stars_all", 		!firstTime ? GetCurrentLocation() * CONST.LEVEL_COUNT + GetCurrentLevel() + "_" + levelStatistic.starCount : "NO" );
 			Flurry.LogEvent(eventType, param, null);
@@ -434,8 +434,8 @@ public class PlayerProgressDM3D : MonoBehaviour
 			UnlockAchievement(ACHIEVEMENT.Novice);
 		}
 	
-		int BRACHNIK_LEVEL_COUNT = 6;
-		if (regulars >= BRACHNIK_LEVEL_COUNT)
+		int AMATEUR_LEVEL_COUNT = 6;
+		if (regulars >= AMATEUR_LEVEL_COUNT)
         {
             UnlockAchievement(ACHIEVEMENT.Amateur);
 		}
@@ -446,14 +446,14 @@ public class PlayerProgressDM3D : MonoBehaviour
             UnlockAchievement(ACHIEVEMENT.Medalist);
         }
 
-		int EXLEBRITY_LEVEL_COUNT = 25;
-		if (regulars >= EXLEBRITY_LEVEL_COUNT)
+		int HONORABLE_LEVEL_COUNT = 25;
+		if (regulars >= HONORABLE_LEVEL_COUNT)
         {
             UnlockAchievement(ACHIEVEMENT.Honorable);
 		}
 
-		int MINICHEV_LEVEL_COUNT = 40;
-		if (regulars >= MINICHEV_LEVEL_COUNT)
+		int EXPERT_LEVEL_COUNT = 40;
+		if (regulars >= EXPERT_LEVEL_COUNT)
         {
             UnlockAchievement(ACHIEVEMENT.Expert);
         }
@@ -465,58 +465,58 @@ public class PlayerProgressDM3D : MonoBehaviour
         }
 
 		// LONDON
-		int GOODBY_LONDON_LEVEL_COUNT = 20;
-		if (levelsCount[0] >= GOODBY_LONDON_LEVEL_COUNT)
+		int GOODBY_LEVEL_COUNT = 20;
+		if (levelsCount[0] >= GOODBY_LEVEL_COUNT)
         {
             UnlockAchievement(ACHIEVEMENT.GoodbyLondon);
         }
         // PARIS
-		if (levelsCount[1] >= GOODBY_LONDON_LEVEL_COUNT)
+		if (levelsCount[1] >= GOODBY_LEVEL_COUNT)
         {
             UnlockAchievement(ACHIEVEMENT.GoodbyParis);
         }
         // NEW YORK
-		if (levelsCount[2] >= GOODBY_LONDON_LEVEL_COUNT)
+		if (levelsCount[2] >= GOODBY_LEVEL_COUNT)
         {
             UnlockAchievement(ACHIEVEMENT.GoodbyNewYork);
         }
         // CAIRO
-		if (levelsCount[3] >= GOODBY_LONDON_LEVEL_COUNT)
+		if (levelsCount[3] >= GOODBY_LEVEL_COUNT)
         {
             UnlockAchievement(ACHIEVEMENT.GoodbyCairo);
         }
 	
 		// LONDON
-		int GOLD_PLAYER_LONDON_LEVEL_COUNT = 20;
-		if (regularCount[0] >= GOLD_PLAYER_LONDON_LEVEL_COUNT)
+		int GOLD_LEVEL_COUNT = 20;
+		if (regularCount[0] >= GOLD_LEVEL_COUNT)
         {
             UnlockAchievement(ACHIEVEMENT.GoldLondon);
         }
         // PARIS
-		if (regularCount[1] >= GOLD_PLAYER_LONDON_LEVEL_COUNT)
+		if (regularCount[1] >= GOLD_LEVEL_COUNT)
         {
             UnlockAchievement(ACHIEVEMENT.GoldParis);
         }
         // NEW YORK
-		if (regularCount[2] >= GOLD_PLAYER_LONDON_LEVEL_COUNT)
+		if (regularCount[2] >= GOLD_LEVEL_COUNT)
         {
             UnlockAchievement(ACHIEVEMENT.GoldNewYork);
         }
         // CAIRO
-		if (regularCount[3] >= GOLD_PLAYER_LONDON_LEVEL_COUNT)
+		if (regularCount[3] >= GOLD_LEVEL_COUNT)
         {
             UnlockAchievement(ACHIEVEMENT.GoldCairo);
         }
 
 
-		int BOY_OUT_COUNTER_LEVEL_COUNT = 25;
-		if (levels >= BOY_OUT_COUNTER_LEVEL_COUNT)
+		int ADVANCED_LEVEL_COUNT = 25;
+		if (levels >= ADVANCED_LEVEL_COUNT)
         {
             UnlockAchievement(ACHIEVEMENT.Advanced);
         }
 
-		int BEST_IN_BEST_LEVEL_COUNT = 50;
-        if (levels >= BEST_IN_BEST_LEVEL_COUNT)
+		int THE_BEST_LEVEL_COUNT = 50;
+        if (levels >= THE_BEST_LEVEL_COUNT)
         {
             UnlockAchievement(ACHIEVEMENT.TheBest);
 		}

@@ -6,7 +6,7 @@ public class StuffPivotClass : MonoBehaviour {
 
 	private System.Collections.Generic.List<Shader> _shaderStack;
 	bool _new;
-	int i = 0;
+	int _materialIndex = 0;
 	
 	bool _was = true;
 	
@@ -19,7 +19,7 @@ public class StuffPivotClass : MonoBehaviour {
 		} else {
 			_pos = transform.position;
 		}
-		i = 0;
+		_materialIndex = 0;
 		_new = true;
 		if (_new) _shaderStack = new System.Collections.Generic.List<Shader>() ;
 		SetTransparent(transform, false);
@@ -30,7 +30,7 @@ public class StuffPivotClass : MonoBehaviour {
 		if (Camera.main == null) return;
 		
 		Vector3 normal = Camera.main.transform.forward;
-		i = 0;
+		_materialIndex = 0;
 		SetTransparent(transform, (Vector3.Dot(_pos - Camera.main.transform.position, normal) < CONST.CAMERA_CLIP_DISTANCE));
 	}
 	
@@ -48,14 +48,14 @@ public class StuffPivotClass : MonoBehaviour {
 					color.a = 0.25f;
 					mat.color = color;
 				} else { 
-					mat.shader = _shaderStack[i];
+					mat.shader = _shaderStack[_materialIndex];
 					if (mat.HasProperty("_Color")) {
 						Color color = mat.color;
 						color.a = 1f;
 						mat.color = color;
 					}
 				}
-				++i;
+				++_materialIndex;
 			}
 			t.renderer.materials = mats;
 		}

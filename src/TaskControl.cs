@@ -99,30 +99,30 @@ public class TaskControl : ControlAnimation
 		{
 		case 1:
 			taskButtons[0].complete.gameObject.SetActive(result != null);
-			bool completeTwo1 = (result == null || (firstCondition == TASK_TYPE.GREEN_ZONE && !result.greenZonesOk || firstCondition == TASK_TYPE.RED_ZONE && !result.redZonesOk || firstCondition == TASK_TYPE.HEIGHT && !result.heightOk)) && !LevelGame.IsAeroBomb();
-			taskButtons[0].complete.sprite = completeSprites[completeTwo1?0:1];
+			bool notComplete = (result == null || (firstCondition == TASK_TYPE.GREEN_ZONE && !result.greenZonesOk || firstCondition == TASK_TYPE.RED_ZONE && !result.redZonesOk || firstCondition == TASK_TYPE.HEIGHT && !result.heightOk)) && !LevelGame.IsAeroBomb();
+			taskButtons[0].complete.sprite = completeSprites[notComplete?0:1];
 			taskButtons[0].complete.SetNativeSize();
 			if(taskButtons[0].anim != null)
 			{
-				taskButtons[0].anim.SetBool("complete",_complete[0] = !completeTwo1);
+				taskButtons[0].anim.SetBool("complete",_complete[0] = !notComplete);
 			}
 			break;
 		case 2:
 			taskButtons[1].complete.gameObject.SetActive(result != null);
-			bool completeTwo = (result == null || (firstCondition == TASK_TYPE.GREEN_ZONE && !result.greenZonesOk || firstCondition == TASK_TYPE.RED_ZONE && !result.redZonesOk || firstCondition == TASK_TYPE.HEIGHT && !result.heightOk)) && !LevelGame.IsAeroBomb();
-			taskButtons[1].complete.sprite = completeSprites[completeTwo?0:1];
+			bool firstNotComplete = (result == null || (firstCondition == TASK_TYPE.GREEN_ZONE && !result.greenZonesOk || firstCondition == TASK_TYPE.RED_ZONE && !result.redZonesOk || firstCondition == TASK_TYPE.HEIGHT && !result.heightOk)) && !LevelGame.IsAeroBomb();
+			taskButtons[1].complete.sprite = completeSprites[firstNotComplete?0:1];
 			taskButtons[1].complete.SetNativeSize();
 			if(taskButtons[1].anim != null)
 			{
-				taskButtons[1].anim.SetBool("complete",_complete[1] = !completeTwo);
+				taskButtons[1].anim.SetBool("complete",_complete[1] = !firstNotComplete);
 			}
 			taskButtons[2].complete.gameObject.SetActive(result != null);
-			bool complete = (result == null || (secondCondition == TASK_TYPE.GREEN_ZONE && !result.greenZonesOk || secondCondition == TASK_TYPE.RED_ZONE && !result.redZonesOk || secondCondition == TASK_TYPE.HEIGHT && !result.heightOk)) && !LevelGame.IsAeroBomb();
-			taskButtons[2].complete.sprite = completeSprites[complete?0:1];
+			bool secondNotComplete = (result == null || (secondCondition == TASK_TYPE.GREEN_ZONE && !result.greenZonesOk || secondCondition == TASK_TYPE.RED_ZONE && !result.redZonesOk || secondCondition == TASK_TYPE.HEIGHT && !result.heightOk)) && !LevelGame.IsAeroBomb();
+			taskButtons[2].complete.sprite = completeSprites[secondNotComplete?0:1];
 			taskButtons[2].complete.SetNativeSize();
 			if(taskButtons[2].anim != null)
 			{
-				taskButtons[2].anim.SetBool("complete",_complete[2] = !complete);
+				taskButtons[2].anim.SetBool("complete",_complete[2] = !secondNotComplete);
 			}
 			break;
 		};
@@ -151,9 +151,9 @@ public class TaskControl : ControlAnimation
 		};
 		arrowHint.gameObject.SetActive(true);
 		arrowHint.GetComponent<CanvasGroup>().blocksRaycasts = false;
-		Vector3 ppp = arrowHint.arrowHintTransform.position;
-		ppp.y = taskButtons[index].GetComponent<RectTransform>().position.y;
-		arrowHint.arrowHintTransform.position = ppp;
+		Vector3 position = arrowHint.arrowHintTransform.position;
+		position.y = taskButtons[index].GetComponent<RectTransform>().position.y;
+		arrowHint.arrowHintTransform.position = position;
 		gameMenu.ShowTask(index);
 	}
 
