@@ -191,7 +191,7 @@ public static class AdManager
 
     private static void _Show(LOCATION location)
     {
-        int shown = -NO_COINS + NO_DATA;
+        int shown = -1;
 
         Debug.Log("show " + location);
         
@@ -217,7 +217,4 @@ public static class AdManager
             ChartboostAndroid.cacheInterstitial("default");
         }
     }
-
-    private const int NO_COINS = 0;
-    private const int NO_DATA = -1;
 }

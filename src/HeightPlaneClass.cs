@@ -23,7 +23,7 @@ public class HeightPlaneClass : MonoBehaviour {
 	
 	public static float GetMaxMeshY(Transform transform){
 		float temp = 0;
-		MeshFilter mf = (MeshFilter)transform.GetComponent<MeshFilter>();
+		MeshFilter mf = transform.GetComponent<MeshFilter>();
 		if (!mf) return 0;
 		foreach (Vector3 V in mf.sharedMesh.vertices) {
 		    Matrix4x4 M = transform.localToWorldMatrix;

@@ -166,18 +166,18 @@ public class LevelBase : MonoBehaviour {
 
         FILE_MODE currentMode = FILE_MODE.DEFAULT;
 
-        foreach (string rline in lines) {
+        foreach (string rawLine in lines) {
 
-            string[] lrows = Regex.Split(rline, " //");
+            string[] lineParts = Regex.Split(rawLine, " //");
 
-            string line = lrows[0];
+            string line = lineParts[0];
             if (string.IsNullOrEmpty(line)) continue;
 
             switch (line) {
                 default:
                     if (line[0] == '[') 
                     {
-                        for (int i = 0; i <= 11; i++) 
+                        for (int i = 0; i <= (int)FILE_MODE.TOTAL; i++) 
                         {
                             if (line == "[" + ((FILE_MODE)i).ToString() + "]") 
                             {

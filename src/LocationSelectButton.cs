@@ -12,9 +12,9 @@ public class LocationSelectButton : MonoBehaviour
 	public void Setup (bool locked, int starProgress, int lockProgress, int lockProgressTotal)
 	{
 		this.starProgress.transform.parent.gameObject.SetActive (!locked);
-		this.starProgress.text = starProgress.ToString(string.Empty) + "/" + (3 * CONST.LEVEL_COUNT);
+		this.starProgress.text = starProgress.ToString() + "/" + (3 * CONST.LEVEL_COUNT);
 		this.lockProgress.transform.parent.gameObject.SetActive (locked);
-		this.lockProgress.text = lockProgress.ToString(string.Empty) + "/" + lockProgressTotal.ToString(string.Empty);
+		this.lockProgress.text = lockProgress.ToString() + "/" + lockProgressTotal.ToString();
 		button.interactable = !locked;
 	}
 

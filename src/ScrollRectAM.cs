@@ -101,12 +101,12 @@ public class ScrollRectAM : ScrollRect
 		else if (velocityTemp == Vector2.zero)
 		{
 			canvasGroup.interactable = true;
-			currentLocation = Mathf.RoundToInt(content.anchoredPosition.x / -680);
+			currentLocation = Mathf.RoundToInt(content.anchoredPosition.x / -CONST.LOCATION_SELECT_BUTTON_WIDTH);
 
-			bool __unlock = ((currentLocation == 1 && !PlayerProgressDM3D.IsLocationUnlock(1)) ||
+			bool offerUnlock = ((currentLocation == 1 && !PlayerProgressDM3D.IsLocationUnlock(1)) ||
 				(currentLocation == 2 && !PlayerProgressDM3D.IsLocationUnlock(2)) ||
 				(currentLocation == 3 && !PlayerProgressDM3D.IsLocationUnlock(3))) && !DM3D_Purchase.WasUpgrade();
-			unlock.SetBool("unlock", __unlock);
+			unlock.SetBool("unlock", offerUnlock);
 		}
 
 		velocity = velocityTemp;
@@ -124,11 +124,11 @@ public class ScrollRectAM : ScrollRect
 
 		if (currentLocation >= 0)
 		{
-			prevPosition.x = currentLocation * -680;
+			prevPosition.x = currentLocation * -CONST.LOCATION_SELECT_BUTTON_WIDTH;
 		}
 		else
 		{
-			prevPosition.x = PlayerProgressDM3D.GetCurrentLocation() * -680;
+			prevPosition.x = PlayerProgressDM3D.GetCurrentLocation() * -CONST.LOCATION_SELECT_BUTTON_WIDTH;
 		}
 
 		content.anchoredPosition = prevPosition;
