@@ -22,16 +22,16 @@ public class HeightPlaneClass : MonoBehaviour {
 	}
 	
 	public static float GetMaxMeshY(Transform transform){
-		float temp = 0;
+		float maxY = 0;
 		MeshFilter mf = transform.GetComponent<MeshFilter>();
 		if (!mf) return 0;
-		foreach (Vector3 V in mf.sharedMesh.vertices) {
-		    Matrix4x4 M = transform.localToWorldMatrix;
+		foreach (Vector3 vertex in mf.sharedMesh.vertices) {
+		    Matrix4x4 matrix = transform.localToWorldMatrix;
  			
-			temp=Mathf.Max(temp, M.MultiplyPoint(V).y);
+			maxY=Mathf.Max(maxY, matrix.MultiplyPoint(vertex).y);
 	   	}
 		
-		return temp;	
+		return maxY;	
 	}	
 	
 	private void SetHeightPosition() {

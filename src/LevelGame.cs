@@ -281,10 +281,10 @@ public class LevelGame : LevelBase {
             destroyedBomb[(int)bomb.type]++;
         }
 
-        AcivatedStruct aStruct = ZoneClass.GetActivatedCount();
+        AcivatedStruct zones = ZoneClass.GetActivatedCount();
 
-        bool isAllZonesActive = aStruct.greenActivatedCount >= requiredGreenZoneCount;
-        bool activeRedZone = aStruct.redActivatedCount <= 0;
+        bool isAllZonesActive = zones.greenActivatedCount >= requiredGreenZoneCount;
+        bool activeRedZone = zones.redActivatedCount <= 0;
         bool isHeightOk = heightParameter <= 0 || HeightPlaneClass.GetValue() <= heightParameter;
         bool isBombAll = !bombCountParameter.destroyAll || bombCountParameter.destroyAll && bombCountParameter.greenCount + bombCountParameter.redCount + bombCountParameter.yellowCount - destroyedBomb[0] - destroyedBomb[1] - destroyedBomb[2] == 0;
 
@@ -298,7 +298,7 @@ public class LevelGame : LevelBase {
 
             if (_isAeroBomb)
             {
-                points = aStruct.greenCount * CONST.ZONE_POINTS + 
+                points = zones.greenCount * CONST.ZONE_POINTS + 
                     (bombCountParameter.greenCount+bombCountParameter.redCount+bombCountParameter.yellowCount) * CONST.BOMB_POINTS;
                 stars = STAR_COUNT.THREE;
                 PlayerProgressDM3D.EndLevel(new LevelStatistic(stars, points, 2, new int[2], new int[3], new int[3]));
@@ -307,25 +307,25 @@ public class LevelGame : LevelBase {
             {
                 float scoreHeight = (heightParameter>0)? heightParameter: 2;
                 int basicScoreMin = requiredGreenZoneCount*BASIC_SCORE;
-                int basicScoreMax = (aStruct.greenCount+1)*BASIC_SCORE;
-                points = (int)(aStruct.greenActivatedCount * CONST.ZONE_POINTS + (bombCountParameter.greenCount + bombCountParameter.redCount + bombCountParameter.yellowCount - destroyedBomb[0] - destroyedBomb[1] - destroyedBomb[2]) * CONST.BOMB_POINTS + Mathf.Max(scoreHeight - HeightPlaneClass.GetValue(), 0) / scoreHeight * CONST.HEIGHT_POINTS);
+                int basicScoreMax = (zones.greenCount+1)*BASIC_SCORE;
+                points = (int)(zones.greenActivatedCount * CONST.ZONE_POINTS + (bombCountParameter.greenCount + bombCountParameter.redCount + bombCountParameter.yellowCount - destroyedBomb[0] - destroyedBomb[1] - destroyedBomb[2]) * CONST.BOMB_POINTS + Mathf.Max(scoreHeight - HeightPlaneClass.GetValue(), 0) / scoreHeight * CONST.HEIGHT_POINTS);
 
                 if (points >= basicScoreMax && starPoints[1]<=0 || points >= starPoints[1] && starPoints[1]>0)
                     stars = STAR_COUNT.THREE;
                 else if (points >= (basicScoreMin + basicScoreMax) / 2 && starPoints[0]<=0 || points >= starPoints[0] && starPoints[0]>0)
                     stars = STAR_COUNT.TWO;
 
-                PlayerProgressDM3D.EndLevel(new LevelStatistic(stars, points, 2, BombClass.GetCutBendCount(), destroyedBomb, new int[]{aStruct.redActivatedCount, aStruct.greenActivatedCount, DeepMineClass.activatedCount}));
+                PlayerProgressDM3D.EndLevel(new LevelStatistic(stars, points, 2, BombClass.GetCutBendCount(), destroyedBomb, new int[]{zones.redActivatedCount, zones.greenActivatedCount, DeepMineClass.activatedCount}));
             }
 
 
-            zoneMedal = (aStruct.greenCount > 0 && aStruct.greenActivatedCount == aStruct.greenCount);
+            zoneMedal = (zones.greenCount > 0 && zones.greenActivatedCount == zones.greenCount);
             bombMedal = (bombCountParameter.greenCount + bombCountParameter.redCount + bombCountParameter.yellowCount - destroyedBomb[0] - destroyedBomb[1] - destroyedBomb[2] > 0);
         }
         else
         {
             Flurry.LogEvent("End_Level", new Dictionary<string, string> { { "Result", "Lose" }, { "Stars_uniq", "NO" }, { "Stars_all", ((PlayerProgressDM3D.GetCurrentLocation() * CONST.LEVEL_COUNT + PlayerProgressDM3D.GetCurrentLevel()).ToString()+"_NO") } }, null);
-            PlayerProgressDM3D.LoseLevel(aStruct.redActivatedCount);
+            PlayerProgressDM3D.LoseLevel(zones.redActivatedCount);
         }
 
         if (explodeCallback != null)
@@ -336,7 +336,7 @@ public class LevelGame : LevelBase {
                                 , redZonesOk = activeRedZone
                                 , heightOk = isHeightOk
                                 , bombsOk = isBombAll
-                                , zoneMedal = zoneMedal || (aStruct.greenCount > 0 && _aeroBomb)
+                                , zoneMedal = zoneMedal || (zones.greenCount > 0 && _aeroBomb)
                                 , bombMedal = bombMedal || _aeroBomb
                                 });
 

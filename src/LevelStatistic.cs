@@ -27,31 +27,31 @@ public class LevelStatistic
 	
 	public LevelStatistic(string data)
 	{
-		string[] sPar = data.Split(new char[]
+		string[] items = data.Split(new char[]
 		{
 			' '
 		});
-		if (sPar.Length == 11)
+		if (items.Length == 11)
 		{
-			this.starCount = (STAR_COUNT)int.Parse(sPar[0]);
-			this.points = int.Parse(sPar[1]);
-			this.heightValue = float.Parse(sPar[2]);
+			this.starCount = (STAR_COUNT)int.Parse(items[0]);
+			this.points = int.Parse(items[1]);
+			this.heightValue = float.Parse(items[2]);
 			this.beamCount = new int[]
 			{
-				int.Parse(sPar[3]),
-				int.Parse(sPar[4])
+				int.Parse(items[3]),
+				int.Parse(items[4])
 			};
 			this.bombCount = new int[]
 			{
-				int.Parse(sPar[5]),
-				int.Parse(sPar[6]),
-				int.Parse(sPar[7])
+				int.Parse(items[5]),
+				int.Parse(items[6]),
+				int.Parse(items[7])
 			};
 			this.zoneCount = new int[]
 			{
-				int.Parse(sPar[8]),
-				int.Parse(sPar[9]),
-				int.Parse(sPar[10])
+				int.Parse(items[8]),
+				int.Parse(items[9]),
+				int.Parse(items[10])
 			};
 		}
 	}

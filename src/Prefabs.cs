@@ -25,7 +25,7 @@ public class Prefabs : MonoBehaviour
 
 	public static GameObject CreateBurn() {
 		if (!_prefabs) _prefabs = FindObjectOfType(typeof(Prefabs)) as Prefabs;
-        GameObject fire = Instantiate(_prefabs.burnPrefab) as GameObject;
-        return fire;
+        GameObject burn = Instantiate(_prefabs.burnPrefab) as GameObject;
+        return burn;
     }
 }
