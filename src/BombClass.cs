@@ -11,8 +11,8 @@ public class BombClass : MonoBehaviour
 	public BOMB_TYPE type = BOMB_TYPE.NONE;
 
 	public static Action<BOMB_TYPE, int> setCountCallBack;
-	private static int[] _bombCount = new int[3];
-	private static bool[] _presentBomb = new bool[3]; //false - нет такого типа взрывчатки совсем
+	private static int[] _bombCount = new int[(int)BOMB_TYPE.TOTAL];
+	private static bool[] _presentBomb = new bool[(int)BOMB_TYPE.TOTAL]; //false - нет такого типа взрывчатки совсем
 	private static int _cutCount = 0; //количество перерезанных при взрыве балок (для статистики)
 	private static int _bendCount = 0; //количество согнутых балок (для статистики)
 	public GameObject _fx; //эффекты
@@ -37,7 +37,7 @@ public class BombClass : MonoBehaviour
 		SetCount(BOMB_TYPE.VACUUM, yellowCount); //fire
 		_presentBomb[2] = yellowCount > 0;
 		//Set start selected bomb type
-		for (int i = 0; i < 3; i++) {
+		for (int i = 0; i < (int)BOMB_TYPE.TOTAL; i++) {
 			if (_presentBomb[i]) {
 				SetNextType(i);
 				break;
@@ -59,7 +59,7 @@ public class BombClass : MonoBehaviour
 	}
 	
 	public static int GetCount (BOMB_TYPE type) {
-		if ((int)type <= (int)BOMB_TYPE.NONE || (int)type >= (int)BOMB_TYPE.TOTAL) return 0;
+		if (type <= BOMB_TYPE.NONE || type >= BOMB_TYPE.TOTAL) return 0;
 		return _bombCount[(int)type];
 	}
 	public static bool IsPresent (BOMB_TYPE type) {
@@ -114,7 +114,7 @@ public class BombClass : MonoBehaviour
 		allBombs.Clear();
 		
 		_isStartedExplosion = false;
-		for (int i = 0; i < 3; i++) {
+		for (int i = 0; i < (int)BOMB_TYPE.TOTAL; i++) {
 			if (_presentBomb[i]) {
 				SetNextType(i);
 				break;
@@ -440,7 +440,7 @@ public class BombClass : MonoBehaviour
 		foreach (RaycastHit hit in Physics.RaycastAll(ray)) {
 			BeamClass beam = hit.collider.GetComponent<BeamClass>();
 
-			if (beam != null && (int)beam.type < (int)BEAM_TYPE.UNBREAKABLE) {
+			if (beam != null && beam.type < BEAM_TYPE.UNBREAKABLE) {
 				if ((beam.bomb == null || beam == _beam) && hit.distance < minDistance) {
 					minDistance = hit.distance;
 					pickedBeam = beam;

@@ -51,7 +51,7 @@ public class BombControl : UIBehaviour, IDragHandler, IInitializePotentialDragHa
 
 	private void SetHighlight(BOMB_TYPE bombType)
 	{
-		for (int i = 0; i < 3; i++) {
+		for (int i = 0; i < (int)BOMB_TYPE.TOTAL; i++) {
 			bombButtons[i].highlight.gameObject.SetActive((int)bombType == i);
 		}
 	}
@@ -259,7 +259,7 @@ public class BombControl : UIBehaviour, IDragHandler, IInitializePotentialDragHa
 	{
 		base.OnEnable ();
 		explodeButton.interactable = BombClass.allBombs.Count > 0 && Tutorial.canExplode;
-		for (int i = 0; i < 3; i++) {
+		for (int i = 0; i < (int)BOMB_TYPE.TOTAL; i++) {
 			bombButtons[i].gameObject.SetActive (BombClass.IsPresent ((BOMB_TYPE)i));
 		}
 		SetHighlight ((BOMB_TYPE)BombClass.GetNextType ());

@@ -19,7 +19,7 @@ public class PlayerProgressDM3D : MonoBehaviour
 											"CgkI8IqkrLEXEAIQGg", "CgkI8IqkrLEXEAIQGw", "CgkI8IqkrLEXEAIQHA", "CgkI8IqkrLEXEAIQHQ", "CgkI8IqkrLEXEAIQHg", 
 											"CgkI8IqkrLEXEAIQHw", "CgkI8IqkrLEXEAIQIA", "CgkI8IqkrLEXEAIQIQ", "CgkI8IqkrLEXEAIQIg", "CgkI8IqkrLEXEAIQIw"
 											};
-	private const int achievementCount = 30;
+	private const int achievementCount = (int)ACHIEVEMENT.TOTAL;
 	private int[] achievements = new int[achievementCount];
 
 	private string gameCenterPrefix = string.Empty;
